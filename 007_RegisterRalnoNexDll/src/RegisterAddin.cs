@@ -37,8 +37,8 @@ namespace RegisterRalnoNexDll
             writeto(mainPath, "2012","");
             writeto(mainPath, "2013", "");
             writeto(mainPath, "2014", "");
-            // From 2015 on, the "15" suffix makes the manifest name ValvoLia.dll and
-            // class ValvoLia.RalnoNexAddPanel15.
+            // From 2015 on, the "15" suffix makes the manifest name RalnoNex15.dll and
+            // class RalnoNex15.RalnoNexAddPanel15.
             writeto(mainPath, "2015", "15");
             writeto(mainPath, "2016", "15");
             writeto(mainPath, "2017", "15");
