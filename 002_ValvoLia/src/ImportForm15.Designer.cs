@@ -63,6 +63,7 @@ namespace ValvoLia
             this.theMatrix.TabIndex = 2;
             this.theMatrix.UseCompatibleStateImageBehavior = false;
             this.theMatrix.View = System.Windows.Forms.View.Details;
+            this.theMatrix.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.theMatrix_ItemCheck);
             // 
             // columnHeader1
             // 

@@ -5,6 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Diagnostics;
+using RalnoNex;           // for the string table
 
 namespace ValvoLia
 {
@@ -48,19 +49,19 @@ namespace ValvoLia
         /// </summary>
         private void setform()
         {
-            columnHeader1.Text = DallaTro.value(DallaTro.PriviLin.COL_ELEMENT);
-            columnHeader2.Text = DallaTro.value(DallaTro.PriviLin.COL_TYPE);
-            columnHeader3.Text = DallaTro.value(DallaTro.PriviLin.COL_ID);
-            columnHeader4.Text = DallaTro.value(DallaTro.PriviLin.COL_PARAM);
-            columnHeader5.Text = DallaTro.value(DallaTro.PriviLin.COL_OLDVAL);
-            columnHeader6.Text = DallaTro.value(DallaTro.PriviLin.COL_NEWVAL);
-            columnHeader7.Text = DallaTro.value(DallaTro.PriviLin.COL_NOTE);
-            applyButton.Text = DallaTro.value(DallaTro.PriviLin.BUT_APPLY);
-            allbutton.Text = DallaTro.value(DallaTro.PriviLin.BUT_SELECT);
-            noneButton.Text = DallaTro.value(DallaTro.PriviLin.BUT_CLEAR);
-            doneButton.Text = DallaTro.value(DallaTro.PriviLin.BUT_DONE);
-            helpButton.Text = DallaTro.value(DallaTro.PriviLin.BUT_HELP);
-            this.Text = DallaTro.value(DallaTro.PriviLin.DLG_NAME);
+            columnHeader1.Text = BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.COL_ELEMENT);
+            columnHeader2.Text = BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.COL_TYPE);
+            columnHeader3.Text = BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.COL_ID);
+            columnHeader4.Text = BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.COL_PARAM);
+            columnHeader5.Text = BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.COL_OLDVAL);
+            columnHeader6.Text = BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.COL_NEWVAL);
+            columnHeader7.Text = BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.COL_NOTE);
+            applyButton.Text = BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.BUT_APPLY);
+            allbutton.Text = BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.BUT_SELECT);
+            noneButton.Text = BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.BUT_CLEAR);
+            doneButton.Text = BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.BUT_DONE);
+            helpButton.Text = BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.BUT_HELP);
+            this.Text = BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.DLG_NAME);
         }
 
         private void allbutton_Click(object sender, EventArgs e)
@@ -93,7 +94,7 @@ namespace ValvoLia
             {
                 // open a transaction
 
-                Transaction ta = new Transaction(theDoc, DallaTro.value(DallaTro.PriviLin.TRANSACTION_NAME));
+                Transaction ta = new Transaction(theDoc, BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.TRANSACTION_NAME));
                 // All rows applied in this loop share one transaction, so they form a single undo
                 // step. A failing row is caught per item and does not stop the rest.
                 ta.Start();
@@ -164,7 +165,7 @@ namespace ValvoLia
 
                             lvi.SubItems[(int)Index.PAMODEL].Text = displayvalue(p);
                             lvi.ForeColor = Color.Gray;
-                            lvi.SubItems[(int)Index.PAMSG].Text = DallaTro.value(DallaTro.PriviLin.MSG_DONE);
+                            lvi.SubItems[(int)Index.PAMSG].Text = BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.MSG_DONE);
                             // Clearing Tag stops a second Apply or Select all from touching this
                             // row again. A row that failed keeps its Tag and stays checked, so the
                             // next Apply retries it.
@@ -174,7 +175,7 @@ namespace ValvoLia
                         catch (Exception ex)
                         {
                             lvi.ForeColor = Color.Red;
-                            lvi.SubItems[(int)Index.PAMSG].Text = DallaTro.value(DallaTro.PriviLin.MSG_ERROR)
+                            lvi.SubItems[(int)Index.PAMSG].Text = BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.MSG_ERROR)
                                 + ex.ToString();
                         }
                     }
@@ -303,17 +304,17 @@ namespace ValvoLia
 
             if (e == null)
             {
-                txt += DallaTro.value(DallaTro.PriviLin.MSG_ELNOTFOUND);
+                txt += BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.MSG_ELNOTFOUND);
                 severity = 1;
             }
             else if (p == null)
             {
-                txt += DallaTro.value(DallaTro.PriviLin.MSG_PARAMNOTFOUND);
+                txt += BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.MSG_PARAMNOTFOUND);
                 severity = 1;
             }
             else if (p.IsReadOnly)
             {
-                txt += DallaTro.value(DallaTro.PriviLin.MSG_PARAMREADONLY);
+                txt += BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.MSG_PARAMREADONLY);
                 severity = 1;
             }
             
@@ -333,13 +334,13 @@ namespace ValvoLia
                         {
                             // This assignment replaces any earlier not-found or read-only text
                             // rather than appending to it. Severity stays 1 either way.
-                            txt = DallaTro.value(DallaTro.PriviLin.MSG_BADVAL);
+                            txt = BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.MSG_BADVAL);
                             severity = 1;
                         }
                         break;
 
                     case StorageType.ElementId:
-                        txt = DallaTro.value(DallaTro.PriviLin.MSG_NOTALLOWED);
+                        txt = BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.MSG_NOTALLOWED);
                         severity = 1;
                         break;
 
@@ -350,15 +351,15 @@ namespace ValvoLia
                             // compares the translated text with the model's "false"/"true".
                             if (lvi.SubItems[(int)Index.PANEW].Text == ".F.")
                             {
-                                lvi.SubItems[(int)Index.PANEW].Text = DallaTro.value(DallaTro.PriviLin.FALSE);
+                                lvi.SubItems[(int)Index.PANEW].Text = BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.FALSE);
                             }
                             else if (lvi.SubItems[(int)Index.PANEW].Text == ".T.")
                             {
-                                lvi.SubItems[(int)Index.PANEW].Text = DallaTro.value(DallaTro.PriviLin.TRUE);
+                                lvi.SubItems[(int)Index.PANEW].Text = BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.TRUE);
                             }
                             else
                             {
-                                txt = DallaTro.value(DallaTro.PriviLin.MSG_BADVAL);
+                                txt = BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.MSG_BADVAL);
                                 severity = 1;
                             }
                         }
@@ -366,7 +367,7 @@ namespace ValvoLia
                         {
                             if (!Int32.TryParse(lvi.SubItems[(int)Index.PANEW].Text, out itmp))
                             {
-                                txt = DallaTro.value(DallaTro.PriviLin.MSG_BADVAL);
+                                txt = BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.MSG_BADVAL);
                                 severity = 1;
                             }
                         }
@@ -379,7 +380,7 @@ namespace ValvoLia
 
             if (lvi.SubItems[(int)Index.PANEW].Text.CompareTo(lvi.SubItems[(int)Index.PAMODEL].Text) == 0)
             {
-                txt += DallaTro.value(DallaTro.PriviLin.MSG_SAME);
+                txt += BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.MSG_SAME);
                 // Severity 2 overrides an earlier 1, so a row whose new text equals the model text
                 // is shown gray, not red.
                 severity = 2;
@@ -447,7 +448,7 @@ namespace ValvoLia
                     break;
 
                 default:    // can never happen
-                    rtn = DallaTro.value(DallaTro.PriviLin.MSG_UNEXPOSED);
+                    rtn = BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.MSG_UNEXPOSED);
                     break;
             }
 
@@ -480,7 +481,7 @@ namespace ValvoLia
 
             // form the path to the help file
 
-            pathbase = pathbase + "\\" + DallaTro.value(DallaTro.PriviLin.HELPFILENAME);
+            pathbase = pathbase + "\\" + BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.HELPFILENAME);
             try
             {
                 // The help file is opened with whatever application Windows associates with it.
