@@ -134,6 +134,7 @@ namespace MProbe
 
                         sectionText.Items.Add(str);
                     }
+                    foundTab = false;
                 }
 
             }

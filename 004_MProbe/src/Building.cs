@@ -141,6 +141,8 @@ namespace MProbe
 			optionsAutoAddSections = b.optionsAutoAddSections;
 			optionMasterFormat = b.optionMasterFormat;
 			optionsTraceUpdateGuids = b.optionsTraceUpdateGuids;
+			optionsAssignSubComponents = b.optionsAssignSubComponents;
+			optionCommerical = b.optionCommerical;
 			nextMatrixID = b.nextMatrixID;
 		}
 

@@ -116,17 +116,16 @@ namespace MProbe
                 {
                     BRIVIRENLogger.log(BRIVIRENLogger.logLevels.ERROR, BRIVIRENLogger.getString("category_unexpectedinstance") + " " + myIfcName + ".  " + BRIVIRENLogger.getString("common_contactBRIVIREN"));  //Unexpected instance in the model
                 }
-                // The list is replaced, not appended to, so types from an earlier call are
-                // dropped; on the second wall pass this also discards the types found in the first
-                // pass.
-                typesList = new List<TypeElement>(eleList.Length);
+                // The list is replaced, so types from an earlier call are dropped; the second wall
+                // pass appends its standard-case walls to the types found in the first pass.
+                if (!isWall) typesList = new List<TypeElement>(eleList.Length);
                 for (int i = 0; i < eleList.Length; i++)
                 {
                     TypeElement TE = new TypeElement(eleList[i], b.Creator == Building.modelCreator.Revit);
                     addTypeElement(b, TE);
                 }
             }
-            else //try finding instance by stripping off Type.
+            else if (!isWall) //try finding instance by stripping off Type.
             {
                 // IndexOf greater than zero means "Type" is found after the start; for
                 // "IfcDoorType" the base name becomes "IfcDoor" and its instances stand in for the
@@ -159,12 +158,12 @@ namespace MProbe
                 }
             }
             // The IfcWallType pass runs a second time with isWall set, so standard-case walls are
-            // also collected; isWall stays true, so later calls search IfcWallStandardCase only
-            // and never recurse again.
+            // also collected; isWall is cleared again, so a later call finds both again.
             if (!isWall && myIfcName == "IfcWallType")
             {
                 isWall = true;
                 FindTypes(b);
+                isWall = false;
             }
         }
 
@@ -187,6 +186,7 @@ namespace MProbe
                     }
                 }
 
+            te.setCategory(this);
             typesList.Add(te);
         }
 
@@ -358,24 +358,27 @@ namespace MProbe
             }
             foreach (TypeElement te in typesList)
             {
+                // A type is compared once, with the old type of its first matched element; a
+                // type none of whose elements match is marked added.
+                TypeElement oldte = null;
                 for (int i = 0; i < te.elements.Count; i++)
                 {
                     if (dict.ContainsKey(te.elements[i].globalID))
                     {
-                        te.updateProperties(dict[te.elements[i].globalID], this, bldg);
+                        if (oldte == null) oldte = dict[te.elements[i].globalID];
                         // Matched GUIDs are removed, so only elements absent from the current
                         // reading remain afterwards.
                         dict.Remove(te.elements[i].globalID);
                     }
                     else
                     {
-                        te.updateProperties();
                         if (bldg.optionsTraceUpdateGuids)
                         {
                             BRIVIRENLogger.log(BRIVIRENLogger.logLevels.TRACE, "New GUID:     " + mydisplayText["*"] + " " + myIfcName + " " + te.elements[i].globalID.ToString());
                         }
                     }
                 }
+                if (oldte != null) te.updateProperties(oldte, this, bldg); else te.updateProperties();
             }
             // Whatever is left in the dictionary was removed from the model; a type loses one name
             // entry per missing element, so names may repeat.

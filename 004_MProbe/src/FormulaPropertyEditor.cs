@@ -48,7 +48,7 @@ namespace MProbe
             functionsComboBox.Items.AddRange(functions.ToArray());
         }
 
-        private void FormulaPropertyEditor_FormClosing(object sender, FormClosingEventArgs e)
+        private void FormulaPropertyEditor_Shown(object sender, EventArgs e)
         {
             Rectangle r = this.DesktopBounds;
             FormWindowState s = this.WindowState;
@@ -57,7 +57,7 @@ namespace MProbe
                 windowRestorer = new WindowRestorer(this, r, s);
         }
 
-        private void FormulaPropertyEditor_Shown(object sender, EventArgs e)
+        private void FormulaPropertyEditor_FormClosing(object sender, FormClosingEventArgs e)
         {
             mainWindow.setWindowDefaults(this, this.GetType().ToString());
         }

@@ -304,7 +304,7 @@ namespace MProbe
             {
                 propertyname = theBuilding.KeyPropertyValue("Keynote");
                 property2name = theBuilding.KeyPropertyValue("Keynote Title");
-                col1 = col;
+                col1 = findSelectionColumn(propertyname);
                 col2 = findSelectionColumn(property2name);
                 theProperty = (property)SelectionDataGrid.Rows[toprow].Cells[col1].Tag;
                 addedProperty = (property)SelectionDataGrid.Rows[toprow].Cells[col2].Tag;
@@ -551,10 +551,10 @@ namespace MProbe
                         while ((uniFormatCode = sr.ReadLine()) != null)
                         {
                             string[] tokens = uniFormatCode.Split('\t');
-                            // Rows need more than two fields, but tokens[3] is also read, so a
-                            // mapping row needs four columns. Dictionary.Add throws on a duplicate
-                            // code, which aborts loading with the missing-file message.
-                            if (tokens.Length > 2)
+                            // A mapping row needs four columns, since tokens[3] is read.
+                            // Dictionary.Add throws on a duplicate code, which aborts loading with
+                            // the missing-file message.
+                            if (tokens.Length > 3)
                             {
                                 usKeyDict.Add(tokens[0], tokens[1]);
                                 keyCodeDict.Add(tokens[0], tokens[2] + "\t" + tokens[3]);

@@ -694,7 +694,7 @@ namespace MProbe
             }
             // Editing needs a single property column to the right of the Group column. Details
             // also needs exactly one cell.
-            editCellsToolStripMenuItem.Enabled = cidx > gidx && cidx >= 0;
+            editPropertyToolStripMenuItem.Enabled = cidx > gidx && cidx >= 0;
             detailsToolStripMenuItem.Enabled = cidx > gidx && cidx >= 0 && SelectionDataGrid.SelectedCells.Count == 1;
 
         }
@@ -882,7 +882,7 @@ namespace MProbe
                         {
                             Matrix m = matrixNode.Tag as Matrix;
                             if(!m.saved && !m.isNotes)
-                                propertySuggestions.Add(new EmptyGroupSuggestion(m.Name, matrixNode, EmptyGroupSuggestion.EMPTYGROUP));
+                                propertySuggestions.Add(new EmptyGroupSuggestion(m.Name, matrixNode, EmptyGroupSuggestion.UNSAVEDMATRIX));
                         }
                     }
                 }

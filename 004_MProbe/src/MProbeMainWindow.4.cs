@@ -153,7 +153,7 @@ namespace MProbe
 					break;
 
 				case 1:                  // Objects view
-					if ((this.Visible == false) && (GroupTreeView.Nodes.Count == 0))
+					if ((this.Visible == false) && (ElementsTreeView.Nodes.Count == 0))
 					{
 						buildElementsTreeView();
 					}
@@ -300,7 +300,7 @@ namespace MProbe
 			{
 				// error processing code
 
-				MessageBox.Show("Unable to get Uniformat Classifications Map. Error is: " + ex.ToString());
+				MessageBox.Show("Unable to get Material Abbreviations. Error is: " + ex.ToString());
 				return;
 			}
 

@@ -456,7 +456,7 @@ namespace MProbe
                                 // not property items. An empty column name would throw here.
                                 if (mp[0] != '~')
                                 {
-                                    int i = MatrixPropertiesCheckedListBox.Items.IndexOfKey(mp);
+                                    int i = MatrixDataGridView.Columns.Contains(mp) ? MatrixDataGridView.Columns[mp].Index - 2 : -1;
                                     if (i >= 0) MatrixPropertiesCheckedListBox.Items[i].Checked = true;
                                 }
                             }
@@ -546,14 +546,6 @@ namespace MProbe
                 {
                     Group g = theBuilding.groupList[sp[1]];
                     Matrix m = g.findMatrix(sp[2]);
-                    if (!ModelProbe.isStandAlone)
-                    {
-                        // Before the matrix is removed, the host gets an empty text for its id so
-                        // it can drop the inserted content; 16 is used for tables and 17 for
-                        // paragraphs. Notes are never sent to the host.
-                        if (m.isTable) callbackInsertOrReplace(codenum, m.section, 16, m.id, "", m.Name, true);
-                        else if (!m.isNotes) callbackInsertOrReplace(codenum, m.section, 17, m.id, "", m.Name, true);
-                    }
                     g.removeMatrix(m);
                     // The selection moves to the parent before the node is removed, so AfterSelect
                     // does not run against a deleted node.
@@ -561,6 +553,15 @@ namespace MProbe
                     GroupTreeView.SelectedNode = tn.Parent;
                     GroupTreeView.Nodes.Remove(tn);
                     theBuilding.setDirty(true);
+                    if (!ModelProbe.isStandAlone)
+                    {
+                        // After the matrix is removed, the host gets an empty text for its id so
+                        // it can drop the inserted content, and the autosave stores the model
+                        // without it; 16 is used for tables and 17 for paragraphs. Notes are never
+                        // sent to the host.
+                        if (m.isTable) callbackInsertOrReplace(codenum, m.section, 16, m.id, "", m.Name, true);
+                        else if (!m.isNotes) callbackInsertOrReplace(codenum, m.section, 17, m.id, "", m.Name, true);
+                    }
                     checkToolstrip();
                 }
             }
@@ -649,6 +650,8 @@ namespace MProbe
                     if (oldm != null) g.removeMatrix(oldm);
                     g.matrixList.Add(m);
                     matrixNameLabel.Text = m.Name;
+                    // Marked saved before the host call, so its autosave stores the flag.
+                    m.saved = true;
                     if (!ModelProbe.isStandAlone)
                     {
                         if (isTable)
@@ -707,13 +710,12 @@ namespace MProbe
                         Marshal.FreeHGlobal(rtf);
                         Marshal.FreeHGlobal(plain);
                     }
-                    m.saved = true;
                     matrixChanged = false;
                     rebuildGroupTree();
-                    // In the section view a matrix sits under its own section number, which can
-                    // differ from the node path the user started from, so the root key is replaced
-                    // before the lookup.
-                    if (sectionRadioButton.Checked) sp[0] = m.section;
+                    // In the section view a matrix sits under its own section number, or under the
+                    // "unassigned" key when it has none, which can differ from the node path the
+                    // user started from, so the root key is replaced before the lookup.
+                    if (sectionRadioButton.Checked) sp[0] = m.section.Length > 0 ? m.section : BRIVIRENLogger.getString("mainwindow_sectionUnassigned");
                     // reset the node that got lost during tree rebuilding
                     TreeNode[] tn = GroupTreeView.Nodes.Find(sp[0], false)[0].Nodes.Find(sp[1], false)[0].Nodes.Find(m.Name, false);
                     GroupTreeView.SelectedNode = tn[0];
@@ -803,9 +805,9 @@ namespace MProbe
                     if (oldm != null) g.removeMatrix(oldm);
                     g.matrixList.Add(m);
                     rebuildGroupTree();
-                    // In the section view the saved matrix is filed under m.section, so the root
-                    // key follows it.
-                    if (sectionRadioButton.Checked) sp[0] = m.section;
+                    // In the section view the saved matrix is filed under m.section, or under the
+                    // "unassigned" key when it has none, so the root key follows it.
+                    if (sectionRadioButton.Checked) sp[0] = m.section.Length > 0 ? m.section : BRIVIRENLogger.getString("mainwindow_sectionUnassigned");
                     // reset the node that got lost during tree rebuilding
                     TreeNode[] tn = GroupTreeView.Nodes.Find(sp[0], false)[0].Nodes.Find(sp[1], false)[0].Nodes.Find(m.Name, false);
                     GroupTreeView.SelectedNode = tn[0];

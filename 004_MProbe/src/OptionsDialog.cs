@@ -39,7 +39,7 @@ namespace MProbe
         {
             this.theBuilding.displayRefreshNeeded =
                 (theBuilding.optionFilterGroups != FilterGroupsCheckBox.Checked ||
-                 theBuilding.optionFilterGroups != FilterGroupsCheckBox.Checked ||
+                 theBuilding.optionMultiElement != mulitElementcheckBox.Checked ||
                  theBuilding.optionDisplayKeyCode != DisplayKeyCode.Checked ||
                  theBuilding.optionDisplayAssemblyCode != DisplayAssemblyCode.Checked ||
                  theBuilding.optionDisplayOmniCode != DisplayOmniCode.Checked ||

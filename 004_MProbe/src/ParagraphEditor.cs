@@ -603,7 +603,7 @@ namespace MProbe
             // Paragraphs count one when the "=name" text appears in a matrix's template RTF.
             foreach (Matrix mp in theGroup.matrixList)
             {
-                if (theMatrix.isTable)
+                if (mp.isTable)
                 {
                     if (mp.Omitted.ContainsKey(fname) && mp.Omitted[fname] == false) usecount++;
                 }

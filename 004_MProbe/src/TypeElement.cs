@@ -191,7 +191,7 @@ namespace MProbe
                List<IfcElement> materialUsage = theBuilding.model.materialsFor(ifce);
                string Tag = ifce.getAttributeAsString("Tag");
                usedByGuid.Add(ifce.globalID);
-               if (Tag.Length > 0) usedByTag.Add(Tag);
+               if (Tag.Length > 0 && Tag != "$") usedByTag.Add(Tag);
                // Each IfcMaterialLayerSetUsage takes the next layer set number. A bare IfcMaterial
                // is recorded as layer ".0" of the current number, for example "Material 2.0" after
                // one layer set.
@@ -216,7 +216,7 @@ namespace MProbe
 
                   string Tag = ifce.getAttributeAsString("Tag");
                   usedByGuid.Add(ifce.globalID);
-                  if (Tag.Length > 0) usedByTag.Add(Tag);
+                  if (Tag.Length > 0 && Tag != "$") usedByTag.Add(Tag);
 
                   foreach (IfcElement e in theBuilding.model.propertiesFor(ifce))
                   {
@@ -244,7 +244,7 @@ namespace MProbe
                   {
                      usedByGuid.Add(w.globalID);
                      string Tag = w.getAttributeAsString("Tag");
-                     if (Tag.Length > 0) usedByTag.Add(Tag);
+                     if (Tag.Length > 0 && Tag != "$") usedByTag.Add(Tag);
 
                      foreach (IfcElement e in theBuilding.model.propertiesFor(w))
                      {
@@ -376,8 +376,9 @@ namespace MProbe
                else
                {
                   // Trailing zeros after the decimal point are trimmed, but one digit after the
-                  // point is always kept: "2.500" becomes "2.5", and "3.000" becomes "3.0".
-                  int x = value.IndexOf('.') + 1;
+                  // point is always kept: "2.500" becomes "2.5", and "3.000" becomes "3.0". A
+                  // number without a point or with an exponent ("2500", "1.0E+10") is left as is.
+                  int x = (value.IndexOf('.') < 0 || value.ToUpper().IndexOf('E') >= 0) ? value.Length : value.IndexOf('.') + 1;
                   int y = value.Length - 1;
                   while ((y > x) && (value.Substring(y) == "0"))
                   {
