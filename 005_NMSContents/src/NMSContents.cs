@@ -367,6 +367,13 @@ namespace NMSContents
 
             viewStack.Clear();
             backButton.Enabled = false;
+
+            // The tree and home page are rebuilt in the new language, as an edition change does.
+            if (theUpdate != null)
+            {
+                buildContentsTree();
+                displayHomePage();
+            }
         }
 
         private void contentsTreeView_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
@@ -492,7 +499,7 @@ namespace NMSContents
             }
 
                 homeDataGridViewAdd("", System.Drawing.FontStyle.Regular);
-            homeDataGridViewAdd(english ? "FACILITY CONSTRUCTION SUBGROUP" : "SOUS-GROUPE EXIGENCES GÉNÉRALES", System.Drawing.FontStyle.Bold);
+            homeDataGridViewAdd(english ? "FACILITY CONSTRUCTION SUBGROUP" : "SOUS-GROUPE CONSTRUCTION D'INSTALLATIONS", System.Drawing.FontStyle.Bold);
             homeDataGridViewAdd(theUpdate.divisions["Division 02"], System.Drawing.FontStyle.Underline);
             homeDataGridViewAdd(theUpdate.divisions["Division 03"], System.Drawing.FontStyle.Underline);
             homeDataGridViewAdd(theUpdate.divisions["Division 04"], System.Drawing.FontStyle.Underline);
@@ -1006,6 +1013,8 @@ namespace NMSContents
                 int rownum = searchDataGridView.Rows.Add(new object[] { s.formattedSection, s.Title });
                 searchDataGridView.Rows[rownum].Tag = s;
             }
+            // No row stays selected, so clicking the first hit raises SelectionChanged.
+            searchDataGridView.ClearSelection();
             doingSearch = false;
         }
 
