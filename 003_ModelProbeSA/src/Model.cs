@@ -1,4 +1,4 @@
-using ModelProbe;
+using MProbe;
 
 using System.Data.SQLite;
 

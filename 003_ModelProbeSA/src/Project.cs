@@ -5,7 +5,8 @@ using System.Collections;
 using System.Data.SQLite;
 using System.Windows.Forms;
 
-using ModelProbe;
+using MProbe;
+using NMS_File = ModelProbeSA;
 namespace ModelProbeSA
 {
     /// <summary>
@@ -122,10 +123,9 @@ namespace ModelProbeSA
 
         public NMS_File.Section findSection(string number)
         {
-            // The key check uses the compressed number, but the lookup uses the number as passed,
-            // so both forms must be equal for a hit.
+            // Both the key check and the lookup use the compressed number, so either form finds it.
             if (sections.ContainsKey(NMS_File.Section.compressNumber(number)))
-                return sections[number];
+                return sections[NMS_File.Section.compressNumber(number)];
             return null;
         }
 

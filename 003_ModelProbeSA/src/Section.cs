@@ -1,6 +1,6 @@
 using System;
 using System.Data.SQLite;
-using ModelProbe;
+using MProbe;
 
 namespace ModelProbeSA
 {
