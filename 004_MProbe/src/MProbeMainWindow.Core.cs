@@ -81,7 +81,7 @@ namespace MProbe
             }
 
             if (projectname.Length > 0)
-                this.Text = this.Text + " - " + projectname;
+                this.Text = this.Text + " - " + Path.GetFileName(projectname);
 
             // the toolbar shows the images of the main list
             toolStrip1.ImageList = iconImageList;
@@ -285,16 +285,13 @@ namespace MProbe
 
         /// <summary>
         /// Loads the given elements into the grid (all elements of the categories when elements is
-        /// null or allElements is true) and sets the categories' items to state.
+        /// null or allElements is true); the categories' items take state, the others are cleared.
         /// </summary>
         private void LoadSelectedElements(List<Category> cats, CheckState state, List<TypeElement> elements, bool allElements)
         {
             displayLoading = true;
             foreach (ListViewItem item in ElementsListBox.Items)
-            {
-                if (cats.Contains((Category)item.Tag))
-                    item.Checked = state == CheckState.Checked;
-            }
+                item.Checked = cats.Contains((Category)item.Tag) && state == CheckState.Checked;
             displayLoading = false;
             loadSelection(cats, allElements ? null : elements);
         }
@@ -584,7 +581,7 @@ namespace MProbe
         private void SelectionDataGrid_MouseDown(object sender, MouseEventArgs e)
         {
             DataGridView.HitTestInfo info = SelectionDataGrid.HitTest(e.X, e.Y);
-            if (e.Button == MouseButtons.Left && info.RowIndex >= 0 && info.ColumnIndex >= 0 && SelectionDataGrid.Rows[info.RowIndex].Cells[info.ColumnIndex].Selected)
+            if (e.Button == MouseButtons.Left && e.Clicks == 1 && info.RowIndex >= 0 && info.ColumnIndex >= 0 && SelectionDataGrid.Rows[info.RowIndex].Cells[info.ColumnIndex].Selected)
                 SelectionDataGrid.DoDragDrop(selectedRows(), DragDropEffects.Move);
         }
 
@@ -696,6 +693,8 @@ namespace MProbe
                 if (theBuilding.displayRefreshNeeded)
                 {
                     theBuilding.displayRefreshNeeded = false;
+                    // the property columns start again from the display options
+                    PropertiesListBox.Items.Clear();
                     resetDisplay();
                     rebuildGroupTree();
                 }

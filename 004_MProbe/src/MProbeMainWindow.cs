@@ -600,7 +600,7 @@ namespace MProbe
                 // now build regenerate the matrix column and guid data for the new regen of the matrix
                 DataGridViewColumnCollection dgvr = MatrixDataGridView.Columns;
                 // get the first column in display mode
-                DataGridViewColumn dgvc = dgvr.GetFirstColumn(DataGridViewElementStates.Visible);
+                DataGridViewColumn dgvc = firstVisibleColumn(dgvr);
                 m.columns.Clear();
                 m.guids.Clear();
                 string display_Type = BRIVIRENLogger.getString("display_Type");
@@ -611,7 +611,7 @@ namespace MProbe
                     // not depend on the UI language.
                     if (col == display_Type) col = "~Type";
                     m.columns.Add(col);
-                    dgvc = dgvr.GetNextColumn(dgvc, DataGridViewElementStates.Visible, DataGridViewElementStates.None);
+                    dgvc = nextVisibleColumn(dgvr, dgvc);
                 }
                 DataGridViewRowCollection dgvrr = MatrixDataGridView.Rows;
                 int rowIndex = dgvrr.GetFirstRow(DataGridViewElementStates.Visible);
@@ -775,7 +775,7 @@ namespace MProbe
                 // now build regenerate the matrix column and guid data for the new regen of the matrix
                 DataGridViewColumnCollection dgvr = MatrixDataGridView.Columns;
                 // get the first column in display mode
-                DataGridViewColumn dgvc = dgvr.GetFirstColumn(DataGridViewElementStates.Visible);
+                DataGridViewColumn dgvc = firstVisibleColumn(dgvr);
                 m.columns.Clear();
                 m.guids.Clear();
                 string display_Type = BRIVIRENLogger.getString("display_Type");
@@ -784,7 +784,7 @@ namespace MProbe
                     string col = dgvc.Name;
                     if (col == display_Type) col = "~Type";
                     m.columns.Add(col);
-                    dgvc = dgvr.GetNextColumn(dgvc, DataGridViewElementStates.Visible, DataGridViewElementStates.None);
+                    dgvc = nextVisibleColumn(dgvr, dgvc);
                 }
                 DataGridViewRowCollection dgvrr = MatrixDataGridView.Rows;
                 int rowIndex = dgvrr.GetFirstRow(DataGridViewElementStates.Visible);

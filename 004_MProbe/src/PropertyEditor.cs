@@ -15,6 +15,10 @@ namespace MProbe
     {
         WindowRestorer windowRestorer;
         public MProbeMainWindow mainWindow;
+        private bool sectionQuestion;
+        // the tree's node when the dialog closed: Mono's tree view can move its selection back
+        // while the closed dialog is hidden
+        private TreeNode chosenNode;
 
         public PropertyEditor(string propertyName)
         {
@@ -129,12 +133,12 @@ namespace MProbe
 
         public string getTreeKey()
         {
-            return valueTreeView.SelectedNode == null ? "" : valueTreeView.SelectedNode.Name;
+            return chosenNode == null ? "" : chosenNode.Name;
         }
 
         public string getTreeValue()
         {
-            return valueTreeView.SelectedNode == null ? "" : (string)valueTreeView.SelectedNode.Tag;
+            return chosenNode == null ? "" : (string)chosenNode.Tag;
         }
 
         /// <summary>
@@ -160,12 +164,12 @@ namespace MProbe
         public void setSectionQuestion(Building b)
         {
             sectionCheckBox.Checked = b.optionsAutoAddSections;
-            sectionCheckBox.Visible = true;
+            sectionCheckBox.Visible = sectionQuestion = true;
         }
 
         public bool getSectionQuestion()
         {
-            return sectionCheckBox.Visible && sectionCheckBox.Checked;
+            return sectionQuestion && sectionCheckBox.Checked;
         }
 
         public void setList(List<string> items, string current)
@@ -232,6 +236,7 @@ namespace MProbe
 
         private void PropertyEditor_FormClosing(object sender, FormClosingEventArgs e)
         {
+            chosenNode = valueTreeView.SelectedNode;
             if (valueTreeView.Visible)
                 mainWindow.setWindowDefaults(this, GetType().ToString());
         }

@@ -14,7 +14,6 @@ namespace Tests
     /// model (004_MProbe/samples) under Xvfb. The test plays the host: it answers the section
     /// list and records what is sent to the document. Needs MONO_IOMAP=all.
     /// </summary>
-    [Collection("MProbe window")]
     public class MProbeDialogTests : IDisposable
     {
         const string hostSections = "04 21 13\tBrick Masonry\n08 44 13\tGlazed Curtain Walls\n09 21 16\tGypsum Board Assemblies\n";
@@ -24,11 +23,19 @@ namespace Tests
 
         public MProbeDialogTests()
         {
+            // the log goes to %APPDATA%\Northwind Instruments, which Linux does not have
+            string appData = Path.Combine(Path.GetTempPath(), "mprobe-appdata");
+            Directory.CreateDirectory(Path.Combine(appData, "Northwind Instruments"));
+            Environment.SetEnvironmentVariable("APPDATA", appData);
+            BRIVIRENLogger.logFileName = "";
             ModelProbe.isStandAlone = true;
             ModelProbe.getSectionsCallback = (int code, out string s) => s = hostSections;
             ModelProbe.suggestSectionsCallback = (code, s) => suggested.Add(s);
             ModelProbe.insertOrReplaceDelegate = (code, section, kind, id, text, name) => sent.Add(kind + "|" + section + "|" + name + "|" + text);
             string pkg = new ModelProbe().createFromIfc(samplePath());
+            watch = new Timer { Interval = 30 };
+            watch.Tick += watchForms;
+            watch.Start();
             w = new MProbeMainWindow("Model", "Sample", pkg, 7);
             w.Show();
             Application.DoEvents();
@@ -36,12 +43,15 @@ namespace Tests
 
         public void Dispose()
         {
+            watch.Stop();
+            watch.Dispose();
             w.theBuilding.setDirty(false);
             w.Dispose();
             ModelProbe.getSectionsCallback = null;
             ModelProbe.suggestSectionsCallback = null;
             ModelProbe.insertOrReplaceDelegate = null;
             ModelProbe.isStandAlone = false;
+            if (error != null) throw error;
         }
 
         static string samplePath()
@@ -84,50 +94,66 @@ namespace Tests
             ctl<Button>(f, button).PerformClick();
         }
 
+        Queue<Action<Form>> steps = new Queue<Action<Form>>();
+        Dictionary<Form, DateTime> seen = new Dictionary<Form, DateTime>();
+        Exception error;
+        Timer watch;
+
         /// <summary>
-        /// Answers the modal forms opened while the action runs, in order: each step gets the next
-        /// form shown and must close it. A form with no step left is cancelled and counts as an
-        /// error, as does a step that throws.
+        /// Answers each modal form as it is shown with the next step, which must close it. A form
+        /// with no step left, a step that throws and a form still open 20 s later are errors; the
+        /// form is then cancelled.
         /// </summary>
-        static List<string> answer(Action action, params Action<Form>[] steps)
+        void watchForms(object sender, EventArgs e)
         {
-            Queue<Action<Form>> queue = new Queue<Action<Form>>(steps);
-            HashSet<Form> seen = new HashSet<Form>();
-            List<string> shown = new List<string>();
-            Exception error = null;
-            Timer t = new Timer { Interval = 30 };
-            t.Tick += (s, e) =>
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                if (!f.Modal || !f.Visible) continue;
+                if (seen.ContainsKey(f))
                 {
-                    if (!f.Modal || !f.Visible || seen.Contains(f)) continue;
-                    seen.Add(f);
-                    shown.Add(f.GetType().Name);
+                    if ((DateTime.Now - seen[f]).TotalSeconds > 20)
+                        fail(f, new Exception("still open: " + f.GetType().Name + ": " + f.Text));
+                    continue;
+                }
+                seen.Add(f, DateTime.Now);
+                if (steps.Count == 0)
+                {
+                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    fail(f, new Exception("unexpected " + f.GetType().Name + ": " + f.Text + (text == null ? "" : " " + text.GetValue(f))));
+                    continue;
+                }
+                // posted, so that the timer is free to answer a form the step opens
+                Action<Form> step = steps.Dequeue();
+                f.BeginInvoke((MethodInvoker)delegate
+                {
                     try
                     {
-                        if (queue.Count == 0) throw new Exception("unexpected " + f.GetType().Name + ": " + f.Text);
-                        queue.Dequeue()(f);
+                        step(f);
                     }
                     catch (Exception x)
                     {
-                        if (error == null) error = x;
-                        if (!f.IsDisposed && f.Visible) f.DialogResult = DialogResult.Cancel;
+                        FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                        fail(f, new Exception(f.GetType().Name + (text == null ? "" : " " + text.GetValue(f)) + ": " + x.Message, x));
                     }
-                }
-            };
-            t.Start();
-            try
-            {
-                action();
+                });
             }
-            finally
-            {
-                t.Stop();
-                t.Dispose();
-            }
-            if (error != null) throw new Exception("while answering " + string.Join(", ", shown), error);
-            Assert.Empty(queue);
-            return shown;
+        }
+
+        void fail(Form f, Exception x)
+        {
+            if (error == null) error = x;
+            if (!f.IsDisposed && f.Visible) f.DialogResult = DialogResult.Cancel;
+        }
+
+        // runs the action, answering the forms it opens with the steps in order
+        void answer(Action action, params Action<Form>[] answers)
+        {
+            foreach (Action<Form> a in answers) steps.Enqueue(a);
+            action();
+            Exception x = error;
+            error = null;
+            if (x != null) throw new Exception("while answering", x);
+            Assert.Empty(steps);
         }
 
         // a message box's button by its text
@@ -145,7 +171,7 @@ namespace Tests
         void checkCategory(string name)
         {
             ListView cats = get<ListView>(w, "ElementsListBox");
-            cats.Items.Cast<ListViewItem>().First(i => i.Text.StartsWith(name)).Checked = true;
+            cats.Items.Cast<ListViewItem>().First(i => i.Text.StartsWith(name + " (")).Checked = true;
             Application.DoEvents();
         }
 
@@ -176,6 +202,45 @@ namespace Tests
 
         #endregion
 
+        TreeView groupTree()
+        {
+            return get<TreeView>(w, "GroupTreeView");
+        }
+
+        // a group of the named types, as the Groups tab makes it
+        Group makeGroup(string name, params string[] types)
+        {
+            Group g = new Group(w.theBuilding, name);
+            foreach (Category c in w.theBuilding.categoryList)
+                foreach (TypeElement t in c.typesList)
+                    if (types.Contains(t.name))
+                    {
+                        g.addTypeElement(t);
+                        t.belongsToGroup = name;
+                    }
+            w.theBuilding.groupList.Add(name, g);
+            return g;
+        }
+
+        // the Properties tab on a node given by its path, with the named property columns shown
+        void selectNode(string path, params string[] columns)
+        {
+            get<TabControl>(w, "tabControl1").SelectedTab = get<TabPage>(w, "tabProperties");
+            call(w, "tabProperties_Enter", null, EventArgs.Empty);
+            TreeNodeCollection nodes = groupTree().Nodes;
+            TreeNode n = null;
+            foreach (string part in path.Split('\\'))
+            {
+                n = nodes.Find(part, false)[0];
+                nodes = n.Nodes;
+            }
+            groupTree().SelectedNode = n;
+            foreach (ListViewItem item in get<ListView>(w, "MatrixPropertiesCheckedListBox").Items)
+                if (columns.Contains(item.Text)) item.Checked = true;
+        }
+
+        const string brick = "Basic Wall:Exterior - Brick on CMU", partition = "Basic Wall:Interior - 138mm Partition";
+
         [Fact]
         public void AboutShowsTheVersion()
         {
@@ -188,17 +253,415 @@ namespace Tests
         [Fact]
         public void EditingFromTheKeynoteTitleColumnSetsKeynoteAndTitle()
         {
-            checkCategory("Walls");
-            answer(() => doubleClick("Basic Wall:Exterior - Brick on CMU", "Keynote Title"), f =>
+            checkCategory("Wall");
+            answer(() => doubleClick(brick, "Keynote Title"), f =>
             {
                 Assert.Equal("04 21 13.A1", tree(f).SelectedNode.Name);
                 tree(f).SelectedNode = tree(f).Nodes.Find("04 43 00.A1", true)[0];
                 ctl<CheckBox>(f, "sectionCheckBox").Checked = true;
                 click(f, "OKButton");
             });
-            Assert.Equal("04 43 00.A1", cell("Basic Wall:Exterior - Brick on CMU", "Keynote"));
-            Assert.Equal("Stone Veneer", cell("Basic Wall:Exterior - Brick on CMU", "Keynote Title"));
+            Assert.Equal("04 43 00.A1", cell(brick, "Keynote"));
+            Assert.Equal("Stone Veneer", cell(brick, "Keynote Title"));
             Assert.Equal(new[] { "04 43 00.A1\tStone Veneer\n" }, suggested);
+        }
+
+        [Fact]
+        public void EditingSeveralRowsGivesEachTheAssemblyCodeChosenInTheTree()
+        {
+            checkCategory("Wall");
+            DataGridView grid = selectionGrid();
+            grid.ClearSelection();
+            grid.Rows[row(brick)].Cells[column("Assembly Code")].Selected = true;
+            grid.Rows[row(partition)].Cells[column("Assembly Code")].Selected = true;
+            answer(() => call(w, "toolStripEditButton_Click", null, EventArgs.Empty), f =>
+            {
+                // the Uniformat map's level column nests B2020 under B20 under B
+                TreeNode n = tree(f).Nodes.Find("B2020", true)[0];
+                Assert.Equal("B", n.Parent.Parent.Name);
+                tree(f).SelectedNode = n;
+                click(f, "OKButton");
+            });
+            foreach (string t in new[] { brick, partition })
+            {
+                Assert.Equal("B2020", cell(t, "Assembly Code"));
+                Assert.Equal("Exterior Windows", cell(t, "Assembly Description"));
+            }
+        }
+
+        [Fact]
+        public void GroupColumnMovesTheTypeToTheGroupChosen()
+        {
+            makeGroup("Masonry");
+            checkCategory("Wall");
+            answer(() => doubleClick(brick, "Group"), f =>
+            {
+                ComboBox list = ctl<ComboBox>(f, "listComboBox");
+                // OK waits for a choice
+                Assert.False(ctl<Button>(f, "OKButton").Enabled);
+                list.SelectedItem = "Masonry";
+                click(f, "OKButton");
+            });
+            Assert.Equal("Masonry", cell(brick, "Group"));
+            Assert.Equal("Masonry", w.theBuilding.groupList["Masonry"].getTypeElementList().Single().belongsToGroup);
+        }
+
+        [Fact]
+        public void CellDetailsShowTheValuesBehindTheCell()
+        {
+            checkCategory("Wall");
+            DataGridView grid = selectionGrid();
+            grid.ClearSelection();
+            grid.Rows[row(brick)].Cells[column("Keynote")].Selected = true;
+            string text = null, title = null;
+            answer(() => call(w, "detailsToolStripMenuItem_Click_1", null, EventArgs.Empty), f =>
+            {
+                title = f.Text;
+                text = ctl<TextBox>(f, "propertiesTextBox").Text;
+                click(f, "OKButton");
+            });
+            Assert.Contains("Keynote", title);
+            Assert.Contains("  - 04 21 13.A1", text);
+            Assert.DoesNotContain("<", text);
+        }
+
+        [Fact]
+        public void AssignSectionsGroupsTheTypesByKeynoteAndSuggestsTheSections()
+        {
+            answer(() => call(w, "toolStripKeyCodeButton_Click", null, EventArgs.Empty), f =>
+            {
+                ctl<RadioButton>(f, "radioButtonUnassigned").Checked = true;
+                ctl<CheckBox>(f, "checkBoxAssignGroups").Checked = true;
+                ctl<CheckBox>(f, "checkBoxSuggest").Checked = true;
+                click(f, "button1");
+            });
+            Assert.Equal(1, w.theBuilding.optionMappingScope);
+            Group g = w.theBuilding.groupList.Values.First(x => x.getTypeElementList().Any(t => t.name == brick));
+            Assert.Contains("04 21 13.A1", g.findAllSections());
+            Assert.Contains("04 21 13.A1", string.Join("", suggested));
+        }
+
+        [Fact]
+        public void NotesSavedFromThePropertiesTabAreFiledUnderTheirSection()
+        {
+            makeGroup("Masonry", brick);
+            selectNode("Wall\\Masonry", "Keynote");
+            answer(() => call(w, "toolStripButton1_Click", null, EventArgs.Empty), f =>
+            {
+                ctl<TextBox>(f, "nameTextBox").Text = "Masonry notes";
+                ctl<ComboBox>(f, "sectionListcomboBox").SelectedIndex = 0;
+                ctl<RichTextBox>(f, "notesBox").Text = "Check the ties.";
+                click(f, "OKButton");
+            });
+            Matrix m = w.theBuilding.groupList["Masonry"].findMatrix("Masonry notes");
+            Assert.True(m.isNotes);
+            Assert.Equal("04 21 13", m.section);
+            Assert.Equal(new List<string> { "~Type", "Keynote" }, m.columns);
+            Assert.Contains("Check the ties.", m.RTFNotes);
+            Assert.Equal("Masonry notes", groupTree().SelectedNode.Text);
+            get<RadioButton>(w, "sectionRadioButton").Checked = true;
+            Assert.NotEmpty(groupTree().Nodes.Find("04 21 13", false)[0].Nodes.Find("Masonry", false)[0].Nodes.Find("Masonry notes", false));
+        }
+
+        [Fact]
+        public void ParagraphWithAFieldAndAFormulaGoesToTheClipboard()
+        {
+            makeGroup("Walls", brick, partition);
+            selectNode("Wall\\Walls", "Keynote");
+            answer(() => call(w, "exportTableToParagraphsToolStripMenuItem_Click", null, EventArgs.Empty), f =>
+            {
+                ListBox fields = ctl<ListBox>(f, "fieldsListBox");
+                fields.SelectedItem = "~Type";
+                get<ToolStripButton>(f, "toolStripInsertFieldButton").PerformClick();
+                click(f, "newFormulaProperty");
+                fields.SelectedItem = fields.Items.Cast<string>().Single(x => x.StartsWith("="));
+                get<ToolStripButton>(f, "toolStripInsertFieldButton").PerformClick();
+                ctl<ComboBox>(f, "sectionListcomboBox").SelectedIndex = 0;
+                click(f, "OKButton");
+            }, f =>
+            {
+                ctl<TextBox>(f, "formulaTextBox").Text = "1+2";
+                Assert.Equal("3", ctl<ListView>(f, "resultsListView").Items[0].SubItems[1].Text);
+                click(f, "OKButton");
+            });
+            Matrix m = w.theBuilding.groupList["Walls"].matrixList.Single();
+            Assert.True(m.saved);
+            Assert.Equal("04 21 13", m.section);
+            string clip = Clipboard.GetText();
+            Assert.Contains(brick + "3", clip);
+            Assert.Contains(partition + "3", clip);
+        }
+
+        [Fact]
+        public void TextFromAFileBecomesTheParagraphTemplate()
+        {
+            makeGroup("Walls", brick);
+            selectNode("Wall\\Walls", "Keynote");
+            string file = Path.GetTempFileName();
+            File.WriteAllLines(file, new[] { "x", "\u0001PART 2 - PRODUCTS", "\u00012.1      MATERIALS", "\u0002.1   Brick: modular size.", "\u0003     Colour to match sample." });
+            string template = null;
+            answer(() => call(w, "exportTableToParagraphsToolStripMenuItem_Click", null, EventArgs.Empty), f =>
+            {
+                // Mono's file dialog would otherwise start in a Desktop folder this machine lacks
+                get<OpenFileDialog>(f, "openFileDialog1").InitialDirectory = Path.GetDirectoryName(file);
+                get<ToolStripButton>(f, "toolStripGetTextButton").PerformClick();
+                template = ctl<RichTextBox>(f, "richTextEditBox").Text;
+                click(f, "cancelButton");
+            }, f =>
+            {
+                // the file dialog of Mono: the upper plain combo box is the file name
+                f.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = file;
+                f.Controls.OfType<Button>().First(b => b.Text.Contains("Open")).PerformClick();
+            }, f =>
+            {
+                ListBox lines = ctl<ListBox>(f, "sectionText");
+                lines.SelectedIndices.Add(2);
+                lines.SelectedIndices.Add(3);
+                click(f, "OKbutton");
+            });
+            Assert.Equal(".1\t«~Type»\n\t\t.1\tBrick: modular size. Colour to match sample.\n", template.Replace("\r", ""));
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void TableWithAFormulaInsteadOfAColumnGoesToTheClipboard()
+        {
+            makeGroup("Walls", brick, partition);
+            selectNode("Wall\\Walls", "Keynote");
+            answer(() => call(w, "exportTableToTableToolStripMenuItem_Click", null, EventArgs.Empty), f =>
+            {
+                CheckedListBox columns = ctl<CheckedListBox>(f, "columnsCheckedListBox");
+                columns.SetItemChecked(columns.Items.IndexOf("Keynote"), false);
+                click(f, "newFormulaProperty");
+                Assert.DoesNotContain("04 21 13.A1", ctl<TextBox>(f, "tableTextBox").Text);
+                ctl<ComboBox>(f, "sectionListcomboBox").SelectedIndex = 0;
+                click(f, "OKButton");
+            }, f =>
+            {
+                ctl<TextBox>(f, "formulaTextBox").Text = "1+2";
+                click(f, "OKButton");
+            });
+            Matrix m = w.theBuilding.groupList["Walls"].matrixList.Single();
+            Assert.True(m.isTable);
+            Assert.True(m.Omitted["Keynote"]);
+            Assert.False(m.Omitted["=" + w.theBuilding.groupList["Walls"].Formulas.Keys.Single()]);
+            string clip = Clipboard.GetText().Replace("\r", "");
+            Assert.Contains(brick + "\t3\n", clip);
+            Assert.DoesNotContain("04 21 13.A1", clip);
+        }
+
+        // a group with a paragraph, a table and notes, none of them sent yet
+        Group groupWithMatrices()
+        {
+            Group g = makeGroup("Walls", brick);
+            foreach (string kind in new[] { "Paragraph", "Table", "Notes" })
+            {
+                Matrix m = new Matrix(kind, w.theBuilding.nextMatrixID++);
+                m.section = "04 21 13";
+                m.columns.Add("~Type");
+                m.guids.AddRange(g.guids);
+                m.isTable = kind == "Table";
+                m.isNotes = kind == "Notes";
+                m.rtfParaTemplate = kind == "Paragraph" ? @"{\rtf1\ansi\pard .1\tab «~Type»\par}" : "";
+                g.matrixList.Add(m);
+            }
+            return g;
+        }
+
+        [Fact]
+        public void DeletingAMatrixAsksFirstAndTakesItOutOfTheDocument()
+        {
+            ModelProbe.isStandAlone = false;
+            Group g = groupWithMatrices();
+            selectNode("Wall\\Walls\\Table");
+            answer(() => call(w, "matrixDeleteButton_Click", null, EventArgs.Empty), press("No"));
+            Assert.Equal(3, g.matrixList.Count);
+            answer(() => call(w, "matrixDeleteButton_Click", null, EventArgs.Empty), press("Yes"));
+            Assert.Null(g.findMatrix("Table"));
+            Assert.Equal(new[] { "16|04 21 13|Table|" }, sent);
+            Assert.Equal("Walls", groupTree().SelectedNode.Text);
+        }
+
+        [Fact]
+        public void UpdateAllSendsTablesAndParagraphsButNotNotes()
+        {
+            ModelProbe.isStandAlone = false;
+            Group g = groupWithMatrices();
+            call(w, "toolStripMenuItem5_Click", null, EventArgs.Empty);
+            Assert.Equal(new[] { "1|04 21 13|Paragraph", "0|04 21 13|Table" }, sent.Select(x => string.Join("|", x.Split('|').Take(3))).OrderByDescending(x => x));
+            Assert.All(g.matrixList, m => Assert.True(m.saved));
+            Assert.False(w.theBuilding.isdirty());
+        }
+
+        [Fact]
+        public void StatusModelPropertiesAndLogAreShownAsText()
+        {
+            List<string> texts = new List<string>();
+            Action<Form> read = f => { texts.Add(f.Text + "\n" + ctl<TextBox>(f, "propertiesTextBox").Text); click(f, "OKButton"); };
+            makeGroup("Empty");
+            answer(() => call(w, "projectStatusToolStripMenuItem_Click", null, EventArgs.Empty), read);
+            answer(() => call(w, "propertiesToolStripMenuItem_Click", null, EventArgs.Empty), read);
+            BRIVIRENLogger.log(BRIVIRENLogger.logLevels.ERROR, "dialog test entry");
+            answer(() => call(w, "showLogFileToolStripMenuItem_Click", null, EventArgs.Empty), read);
+            Assert.Contains("Empty", texts[0]);
+            Assert.DoesNotContain("<h3>", texts[0]);
+            Assert.Contains("Project\r\n    LongName: Sample Project", texts[1]);
+            Assert.Contains("dialog test entry", texts[2]);
+        }
+
+        [Fact]
+        public void OptionsShowTheChosenColumns()
+        {
+            answer(() => call(w, "optionsToolStripMenuItem_Click", null, EventArgs.Empty), f =>
+            {
+                ctl<CheckBox>(f, "DisplayOmniCode").Checked = true;
+                click(f, "OKButton");
+            });
+            Assert.True(w.theBuilding.optionDisplayOmniCode);
+            checkCategory("Door");
+            Assert.True(selectionGrid().Columns[column("OmniClass Number")].Visible);
+        }
+
+        [Fact]
+        public void UniFormatProjectEditsKeynotesFromTheUniFormatList()
+        {
+            get<ToolStripComboBox>(w, "toolStripProjectType").SelectedIndex = (int)formatType.UniFormat;
+            Assert.False(w.theBuilding.optionMasterFormat);
+            Assert.True(w.theBuilding.isdirty());
+            checkCategory("Wall");
+            answer(() => doubleClick(brick, "Keynote"), f =>
+            {
+                Assert.NotEmpty(tree(f).Nodes.Find("B2010", true));
+                Assert.Empty(tree(f).Nodes.Find("04 21 13", true));
+                click(f, "cancelButton");
+            });
+        }
+
+        [Fact]
+        public void AnalysisTabListsMaterialsAndUnsavedMatrices()
+        {
+            groupWithMatrices();
+            call(w, "enableDisableAnalysisToolStripMenuItem_Click", null, EventArgs.Empty);
+            Assert.Contains(get<TabPage>(w, "tabAnalysis"), get<TabControl>(w, "tabControl1").TabPages.Cast<TabPage>());
+            DataGridView grid = get<DataGridView>(w, "AnalysisDataGrid");
+            call(w, "MaterialsList_Click", null, EventArgs.Empty);
+            Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells[1].Value == brick && ((string)r.Cells[3].Value).Contains("Brick"));
+            call(w, "UnsavedMatrixButton_Click", null, EventArgs.Empty);
+            Assert.Equal(3, grid.Rows.Cast<DataGridViewRow>().Count(r => (string)r.Cells[0].Value == "Walls" && (string)r.Cells[4].Value == "False"));
+        }
+
+        [Fact]
+        public void EmailingTheLogHandsItToTheMailProgram()
+        {
+            BRIVIRENLogger.log(BRIVIRENLogger.logLevels.ERROR, "dialog test entry");
+            call(w, "emailLogFileToolStripMenuItem_Click", null, EventArgs.Empty);
+            Assert.True(File.Exists(BRIVIRENLogger.logFileName));
+        }
+
+        // rules the jobs rest on
+
+        [Fact]
+        public void ViewerSkipsOnlyTheTabDefinitionLine()
+        {
+            string tabs = "\u0003\0\0\0\0" + new string(Enumerable.Range(1, 15).Select(i => (char)(32 + 5 * i)).ToArray());
+            BRIVIRENViewer v = new BRIVIRENViewer(new[] { tabs, "2.1\tMATERIALS", "\t.1\tBrick." }, true);
+            ListBox lines = ctl<ListBox>(v, "sectionText");
+            Assert.Equal(new[] { "2.1  MATERIALS", "     .1   Brick." }, lines.Items.Cast<string>());
+            v.Dispose();
+        }
+
+        [Fact]
+        public void FormulaEditorComesBackWhereItWasClosed()
+        {
+            Group g = groupWithMatrices();
+            System.Drawing.Point where = System.Drawing.Point.Empty;
+            Action<Action<Form>> edit = step =>
+            {
+                using (FormulaPropertyEditor editor = new FormulaPropertyEditor(g, g.matrixList[0], w.theBuilding, "F", "") { mainWindow = w })
+                    answer(() => editor.ShowDialog(), step);
+            };
+            edit(f => { f.Location = new System.Drawing.Point(140, 120); Application.DoEvents(); where = f.Location; click(f, "cancelButton"); });
+            edit(f => { Application.DoEvents(); Assert.Equal(where, f.Location); click(f, "cancelButton"); });
+        }
+
+        [Fact]
+        public void FormulaShownInAnotherTableIsKeptWhenRemovedFromAParagraph()
+        {
+            Group g = groupWithMatrices();
+            g.Formulas.Add("Twice", "2*2");
+            g.findMatrix("Table").Omitted["=Twice"] = false;
+            using (ParagraphEditor p = new ParagraphEditor(g, g.findMatrix("Paragraph"), w.theBuilding) { mainWindow = w })
+            {
+                answer(() => p.ShowDialog(), f =>
+                {
+                    ctl<ListBox>(f, "fieldsListBox").SelectedItem = "=Twice";
+                    click(f, "removeFormulaProperty");
+                    click(f, "cancelButton");
+                }, press("OK"));
+            }
+            Assert.True(g.Formulas.ContainsKey("Twice"));
+        }
+
+        [Fact]
+        public void ChangingOnlyTheMultiElementOptionAsksForARefresh()
+        {
+            using (OptionsDialog d = new OptionsDialog(w.theBuilding) { mainWindow = w })
+            {
+                answer(() => d.ShowDialog(), f =>
+                {
+                    CheckBox multi = ctl<CheckBox>(f, "mulitElementcheckBox");
+                    multi.Checked = !multi.Checked;
+                    click(f, "OKButton");
+                });
+            }
+            Assert.True(w.theBuilding.displayRefreshNeeded);
+        }
+
+        [Fact]
+        public void UnsavedParagraphIsSuggestedAsUnsaved()
+        {
+            groupWithMatrices();
+            selectNode("Wall");
+            ListBox suggestions = get<ListBox>(w, "PropertySuggestionsListBox");
+            Assert.Contains(suggestions.Items.Cast<object>(), x => x.ToString() == "Paragraph Paragraph" + BRIVIRENLogger.getString("suggestUnsavedMatrix"));
+        }
+
+        [Fact]
+        public void ReselectedMatrixShowsItsColumnsOfParts()
+        {
+            makeGroup("Storefront", "Curtain Wall:Storefront", "System Panel:Glazed", "Rectangular Mullion:50 x 150mm");
+            selectNode("Curtain Wall\\Storefront");
+            Func<ListViewItem, string> name = i => i.Group.Header + ":" + i.Text;
+            ListViewItem part = get<ListView>(w, "MatrixPropertiesCheckedListBox").Items.Cast<ListViewItem>().First(i => i.Group.Header.Trim().Length > 0);
+            string column = name(part);
+            part.Checked = true;
+            answer(() => call(w, "toolStripButton1_Click", null, EventArgs.Empty), f =>
+            {
+                ctl<ComboBox>(f, "sectionListcomboBox").SelectedIndex = 0;
+                click(f, "OKButton");
+            });
+            Matrix m = w.theBuilding.groupList["Storefront"].matrixList.Single();
+            Assert.Contains(column, m.columns);
+            selectNode("Curtain Wall\\Storefront");
+            selectNode("Curtain Wall\\Storefront\\" + m.Name);
+            Assert.True(get<ListView>(w, "MatrixPropertiesCheckedListBox").Items.Cast<ListViewItem>().Single(i => name(i) == column).Checked);
+            Assert.True(get<DataGridView>(w, "MatrixDataGridView").Columns[column].Visible);
+        }
+
+        [Fact]
+        public void GridMenuEnablesItsOwnEditItemForTheCellUnderTheMouse()
+        {
+            checkCategory("Wall");
+            DataGridView grid = selectionGrid();
+            ToolStripMenuItem edit = get<ToolStripMenuItem>(w, "editPropertyToolStripMenuItem");
+            int property = grid.Columns.Cast<DataGridViewColumn>().First(c => c.Index > 2 && c.Visible).Index;
+            foreach (int col in new[] { property, 0 })
+            {
+                System.Drawing.Rectangle r = grid.GetCellDisplayRectangle(col, 0, false);
+                Cursor.Position = grid.PointToScreen(new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+                call(w, "selectionDataGridContextMenuStrip_Opening", null, new System.ComponentModel.CancelEventArgs());
+                Assert.Equal(col == property, edit.Enabled);
+            }
         }
     }
 }
