@@ -35,6 +35,8 @@ namespace RevitHost
             }
             string dir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             changes = Path.Combine(dir, "changes.txt");
+            // Mono's file dialog opens in the Desktop folder and shows an error box where there is none.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             File.WriteAllText(changes, String.Join("\n", new[] {
                 "30\tComments\t\tChecked by QA",
                 "30\tMark\tW1\tW1",
