@@ -25,6 +25,8 @@ namespace ModelProbeSA
         [STAThread]
         internal static void Main(string[] args)
         {
+            // without visual styles a ListView shows no groups (the matrix properties' categories)
+            Application.EnableVisualStyles();
             start(args[0], args.Length > 1 ? args[1] : null);
 
             // Ends when the model window closes (OnFormCloseCallback).

@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Resources;
 
 namespace MProbe
@@ -17,11 +16,9 @@ namespace MProbe
          }
       }
 
-      public static CultureInfo Culture { get; set; }
-
       public static string display_varied
       {
-         get { return ResourceManager.GetString("display_varied", Culture); }
+         get { return ResourceManager.GetString("display_varied"); }
       }
    }
 }

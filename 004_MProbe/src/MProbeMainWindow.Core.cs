@@ -99,6 +99,12 @@ namespace MProbe
             BRIVIRENLogger.logLevel = theBuilding.optionsTraceUpdateGuids ? BRIVIRENLogger.logLevels.TRACE : BRIVIRENLogger.logLevels.ERROR;
             // the analysis tab is for debugging; Help > enable/disable analysis brings it back
             tabControl1.TabPages.Remove(tabAnalysis);
+            // Mono raises a tab page's Enter each time the focus moves between its controls, which
+            // refilled the tab on every click (and reset the conflict choices before Apply); these
+            // two tabs are filled when they are selected instead
+            tabProperties.Enter -= new EventHandler(tabProperties_Enter);
+            tabConflicts.Enter -= new EventHandler(tabConflicts_Enter);
+            tabControl1.Selected += new TabControlEventHandler(tabControl1_TabEntered);
 
             categorySuggestionsListBox.DataSource = categorySuggestions;
             MaterialSuggestionsListBox.DataSource = materialSuggestions;
@@ -663,6 +669,14 @@ namespace MProbe
                 buildElementsTreeView();
         }
         #endregion
+
+        private void tabControl1_TabEntered(object sender, TabControlEventArgs e)
+        {
+            if (e.TabPage == tabProperties)
+                tabProperties_Enter(sender, e);
+            else if (e.TabPage == tabConflicts)
+                tabConflicts_Enter(sender, e);
+        }
 
         private void tabProperties_Enter(object sender, EventArgs e)
         {

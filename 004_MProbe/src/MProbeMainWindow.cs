@@ -551,7 +551,7 @@ namespace MProbe
                     // does not run against a deleted node.
                     lastTreeNodeSelected = tn.Parent.FullPath;
                     GroupTreeView.SelectedNode = tn.Parent;
-                    GroupTreeView.Nodes.Remove(tn);
+                    tn.Remove();
                     theBuilding.setDirty(true);
                     if (!ModelProbe.isStandAlone)
                     {

@@ -13,13 +13,12 @@ namespace MProbe
    {
       public Matrix theMatrix;
       public Group theGroup;
-      public object theTag;
 
+      // tag: the callers' third argument, always null, is not kept
       public MatrixGroupPair(Matrix m, Group g, object tag)
       {
          theMatrix = m;
          theGroup = g;
-         theTag = tag;
       }
    }
 }

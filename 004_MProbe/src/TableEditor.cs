@@ -96,6 +96,8 @@ namespace MProbe
                 theMatrix.Omitted[fname] = false;
                 filling = true;
                 columnsCheckedListBox.Items.Add(fname, true);
+                // Mono does not paint the check of an item added to a shown list
+                columnsCheckedListBox.Invalidate();
                 filling = false;
                 showTable();
             }

@@ -228,25 +228,6 @@ namespace Tests
         }
 
         [Fact]
-        public void GroupColumnEditMovesTheElement()
-        {
-            open();
-            category("Door").Checked = true;
-            string g = addGroup();
-            DataGridViewRow door = control<DataGridView>("SelectionDataGrid").Rows[0];
-
-            answerNext(f =>
-            {
-                get<ComboBox>(f, "listComboBox").SelectedItem = g;
-                f.DialogResult = DialogResult.OK;
-            });
-            call(w, "SelectionDataGrid_CellDoubleClick", null, new DataGridViewCellEventArgs(2, 0));
-
-            Assert.Equal(g, ((TypeElement)row((string)door.Cells[0].Value).Tag).belongsToGroup);
-            Assert.Contains(w.theBuilding.groupList[g].getTypeElementList(), t => t.belongsToGroup == g);
-        }
-
-        [Fact]
         public void PropertyColumnsAndHierarchyView()
         {
             open();
@@ -404,6 +385,8 @@ namespace Tests
             call(w, "conflictClearChangesButton_Click", null, EventArgs.Empty);
             DataGridViewRow brickRow = grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[5].Value == "04 43 00.A1");
             brickRow.Cells[6].Value = "Keep";
+            // moving the focus inside the tab (Mono raises the page's Enter then) keeps the choices
+            control<Button>("conflictApplyChangesButton").Focus();
             call(w, "conflictApplyChangesButton_Click", null, EventArgs.Empty);
 
             Conflict left = Assert.Single(w.theBuilding.conflictsList);

@@ -19,6 +19,9 @@ namespace Tests.NMSContents
     {
         static readonly BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 
+        // Values left by a run of the README's registry command would choose 1401 at every start.
+        public NMSContentsTests() { NMSEditRegistry.Remove(); }
+
         static object Get(object o, string name) { return o.GetType().GetField(name, Any).GetValue(o); }
         static T Get<T>(object o, string name) { return (T)Get(o, name); }
         static object Call(object o, string name, params object[] args) { return o.GetType().GetMethod(name, Any).Invoke(o, args); }
