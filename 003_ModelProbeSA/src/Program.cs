@@ -22,12 +22,20 @@ namespace ModelProbeSA
         internal static NMS nms;
         internal static ModelProbe probe;
 
+        const string usage = "ModelProbeSA projectdatabase [modelfile]";
+
         [STAThread]
         internal static void Main(string[] args)
         {
             // without visual styles a ListView shows no groups (the matrix properties' categories)
             Application.EnableVisualStyles();
-            start(args[0], args.Length > 1 ? args[1] : null);
+            if (args.Length == 0)
+            {
+                Console.WriteLine("Usage: " + usage);
+                return;
+            }
+            if (start(args[0], args.Length > 1 ? args[1] : null) == null)
+                return;
 
             // Ends when the model window closes (OnFormCloseCallback).
             Application.Run();
@@ -35,7 +43,7 @@ namespace ModelProbeSA
 
         /// <summary>
         /// Opens the project database, creating its tables, and shows a model: the given one, which is
-        /// added to the project, or else the project's first.
+        /// added to the project, or else the project's first. Null, with a usage line, when there is none.
         /// </summary>
         internal static Model start(string dbFile, string modelFile)
         {
@@ -62,6 +70,11 @@ namespace ModelProbeSA
 
             probe = new ModelProbe();
             Model model;
+            if (modelFile == null && project.models.Count == 0)
+            {
+                Console.WriteLine("Project " + project.name + " has no model yet; usage: " + usage);
+                return null;
+            }
             if (modelFile == null)
                 model = (Model)project.models[0];
             else

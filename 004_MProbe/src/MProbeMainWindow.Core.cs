@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using Microsoft.Win32;
@@ -187,10 +188,11 @@ namespace MProbe
             toolStripEditButton.Enabled = editCellsToolStripMenuItem.Enabled = groupsTab && SelectionDataGrid.RowCount > 0;
             toolStripHierarchyButton.Enabled = hierarchyViewToolStripMenuItem.Enabled = groupsTab;
 
-            // a group or matrix node with rows and checked properties can be exported
+            // a group or matrix node with rows and checked properties can be exported; the property
+            // columns are shown already when ItemCheck runs, before CheckedItems changes
             bool propertiesTab = tabControl1.SelectedTab == tabProperties;
             int depth = GroupTreeView.SelectedNode == null ? 0 : GroupTreeView.SelectedNode.Level + 1;
-            bool canExport = propertiesTab && depth > 1 && MatrixDataGridView.RowCount > 0 && MatrixPropertiesCheckedListBox.CheckedItems.Count > 0;
+            bool canExport = propertiesTab && depth > 1 && MatrixDataGridView.RowCount > 0 && MatrixDataGridView.Columns.Cast<DataGridViewColumn>().Any(c => c.Index > 1 && c.Visible);
             toolStripGenPara.Enabled = toolStripGenTable.Enabled = canExport;
             exportTableToParagraphsToolStripMenuItem.Enabled = exportTableToTableToolStripMenuItem.Enabled = canExport;
             // a saved matrix is saved again only once its columns have changed

@@ -845,6 +845,7 @@ namespace MProbe
             // 
             this.editMatrixSectionNotesToolStripMenuItem.Name = "editMatrixSectionNotesToolStripMenuItem";
             resources.ApplyResources(this.editMatrixSectionNotesToolStripMenuItem, "editMatrixSectionNotesToolStripMenuItem");
+            this.editMatrixSectionNotesToolStripMenuItem.Click += new System.EventHandler(this.toolStripButton1_Click);
             // 
             // toolStripMenuItem2
             // 

@@ -190,8 +190,12 @@ namespace MProbe
                // only an IfcDerived configured to be an IfcWallStandardCase should have material set for the moment
                List<IfcElement> materialUsage = theBuilding.model.materialsFor(ifce);
                string Tag = ifce.getAttributeAsString("Tag");
-               usedByGuid.Add(ifce.globalID);
-               if (Tag.Length > 0 && Tag != "$") usedByTag.Add(Tag);
+               // A wall that its Revit wall type already lists among the type's users is listed once.
+               if (!usedByGuid.Contains(ifce.globalID))
+               {
+                  usedByGuid.Add(ifce.globalID);
+                  if (Tag.Length > 0 && Tag != "$") usedByTag.Add(Tag);
+               }
                // Each IfcMaterialLayerSetUsage takes the next layer set number. A bare IfcMaterial
                // is recorded as layer ".0" of the current number, for example "Material 2.0" after
                // one layer set.

@@ -346,7 +346,8 @@ namespace Tests
         {
             makeGroup("Masonry", brick);
             selectNode("Wall\\Masonry", "Keynote");
-            answer(() => call(w, "toolStripButton1_Click", null, EventArgs.Empty), f =>
+            // the Action menu's item shares the toolbar button's handler
+            answer(() => get<ToolStripMenuItem>(w, "editMatrixSectionNotesToolStripMenuItem").PerformClick(), f =>
             {
                 ctl<TextBox>(f, "nameTextBox").Text = "Masonry notes";
                 ctl<ComboBox>(f, "sectionListcomboBox").SelectedIndex = 0;

@@ -102,7 +102,9 @@ namespace Tests
             Assert.Equal("B2010", ext.getProperty("Uniformat Classification").value);
             Assert.Equal("Exterior Walls", ext.getProperty("Uniformat Classification Title").value);
             Assert.Equal(new[] { "6000. mm", "4500. mm" }, ext.getProperty("Length[Dimensions]").allValues);
-            Assert.Contains("397201", ext.usedByTag);
+            // each wall once, though the type lists it and it is merged in as well
+            Assert.Equal(new[] { "397201", "397202" }, ext.usedByTag);
+            Assert.Equal(2, ext.usedByGuid.Count);
 
             // a door style: its attribute, its lining and panel definitions, its instances' sets
             TypeElement door = type(b, "IfcDoorStyle", "Single-Flush:0915 x 2134mm");

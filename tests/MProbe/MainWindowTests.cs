@@ -349,6 +349,16 @@ namespace Tests
             Assert.Contains("Masonry - Brick", File.ReadAllText(Path.Combine(dir, "view2.html")));
             Assert.Equal(File.ReadAllText(Path.Combine(dir, "view3.html")).Trim(), mp.htmlStringView(code, 3).Trim());
             Assert.Equal("", mp.htmlStringView(code, 0));
+            // jquery.js and the nine tree images the views name are in the data files folder
+            HashSet<string> linked = new HashSet<string>();
+            for (int view = 0; view < 3; view++)
+                foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(Path.Combine(dir, "view" + view + ".html")), "src=\"file:///([^\"]+)\""))
+                {
+                    string f = m.Groups[1].Value.Replace('\\', '/');
+                    Assert.True(File.Exists(f), f);
+                    linked.Add(Path.GetFileName(f));
+                }
+            Assert.Equal(10, linked.Count);
         }
 
         [Fact]
@@ -408,8 +418,9 @@ namespace Tests
             answerNext(f => controls(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save").PerformClick());
             call(w, "exportChangesToRevitToolStripMenuItem_Click", null, EventArgs.Empty);
 
+            // one line for each of the type's two walls
             string[] lines = File.ReadAllLines(file);
-            Assert.NotEmpty(lines);
+            Assert.Equal(2, lines.Length);
             Assert.All(lines, l => Assert.EndsWith("\tKeynote\t04 21 13.A1\t04 43 00.A1", l));
         }
 

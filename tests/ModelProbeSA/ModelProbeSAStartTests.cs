@@ -71,6 +71,30 @@ namespace Tests
         }
 
         [Fact]
+        public void WithoutArgumentsOrWithAnEmptyProjectTheStartPrintsUsageAndEnds()
+        {
+            StringWriter output = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(output);
+            try
+            {
+                Program.Main(new string[0]);
+                Program.Main(new[] { newDatabase() });
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            Program.db.Close();
+
+            string[] lines = output.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(2, lines.Length);
+            Assert.Equal("Usage: ModelProbeSA projectdatabase [modelfile]", lines[0]);
+            Assert.Contains("has no model yet", lines[1]);
+            Assert.Empty(Application.OpenForms);
+        }
+
+        [Fact]
         public void SecondStartReopensTheModel()
         {
             string db = newDatabase();
