@@ -63,6 +63,11 @@ namespace ModelProbeSA
                 project = new Project(Path.GetFileNameWithoutExtension(dbFile), 1);
                 project.saveProject(db);
             }
+            if (modelFile == null && project.models.Count == 0)
+            {
+                Console.WriteLine("Project " + project.name + " has no model yet; usage: " + usage);
+                return null;
+            }
 
             SQLiteConnection nmsDB = new SQLiteConnection("Data Source=" + Path.Combine(dir, "NMSProbe.MDB"));
             nmsDB.Open();
@@ -70,11 +75,6 @@ namespace ModelProbeSA
 
             probe = new ModelProbe();
             Model model;
-            if (modelFile == null && project.models.Count == 0)
-            {
-                Console.WriteLine("Project " + project.name + " has no model yet; usage: " + usage);
-                return null;
-            }
             if (modelFile == null)
                 model = (Model)project.models[0];
             else
