@@ -123,16 +123,16 @@ namespace RalnoNex
                                 case StorageType.Double:
                                     // The text is parsed as a display value in the parameter's
                                     // units, which is the same form AsValueString shows in the
-                                    // model column.
-                                    p.SetValueString(val);
+                                    // model column. Text it rejects fails the row.
+                                    if (!p.SetValueString(val)) throw new ArgumentException(BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.MSG_BADVAL));
                                     break;
                                 case StorageType.Integer:
-                                    // 0 is set for "false" and 1 for "true". Any other text leaves
-                                    // the parameter as it was.
+                                    // 0 is set for the localized "false" word and 1 for "true". Any
+                                    // other text leaves the parameter as it was.
                                     if (p.Definition.ParameterType == ParameterType.YesNo)
                                     {
-                                        if (val == "false") p.Set(0);
-                                        else if (val == "true") p.Set(1);
+                                        if (val == BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.FALSE)) p.Set(0);
+                                        else if (val == BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.TRUE)) p.Set(1);
                                     }
                                     else p.Set(Int32.Parse(val));
                                     break;
@@ -227,7 +227,7 @@ namespace RalnoNex
                                         // parameter as not found.
                                         theMatrix.Items.Add(makeItem(type, p, pieces));
                                     }
-                                    else theMatrix.Items.Add(makeItem(null, null, pieces));
+                                    else theMatrix.Items.Add(makeItem(el, null, pieces));
                                 }
                                 else theMatrix.Items.Add(makeItem(el, p, pieces));
                             }
@@ -245,7 +245,7 @@ namespace RalnoNex
         {
             ListViewItem li = new ListViewItem();
             li.Text = e == null ? "" : e.Name;
-            li.SubItems.Add(e == null ? "" : e.Category.Name);
+            li.SubItems.Add(e == null || e.Category == null ? "" : e.Category.Name);
             li.SubItems.Add(cols[0]);
             li.SubItems.Add(cols[1]);
             li.SubItems.Add(p == null ? "" : displayvalue(p));
@@ -364,7 +364,7 @@ namespace RalnoNex
                 case StorageType.Integer:
                     if (p.Definition.ParameterType == ParameterType.YesNo)
                     {
-                        val = (p.AsInteger() == 0 ? "false" : "true");
+                        val = BRIVIRENStrings.value(p.AsInteger() == 0 ? BRIVIRENStrings.ITIkey.FALSE : BRIVIRENStrings.ITIkey.TRUE);
                     }
                     else val = p.AsInteger().ToString();
                     break;

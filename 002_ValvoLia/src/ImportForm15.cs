@@ -121,21 +121,24 @@ namespace ValvoLia
                             {
                                 // makeItem already checked this text with Double.TryParse.
                                 // SetValueString then interprets it in the parameter's display
-                                // units.
+                                // units, and text it rejects fails the row.
                                 case StorageType.Double:
-                                    p.SetValueString(value);
+                                    if (!p.SetValueString(value))
+                                    {
+                                        throw new ArgumentException(BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.MSG_BADVAL));
+                                    }
                                     break;
 
                                 case StorageType.Integer:
                                     if (p.Definition.ParameterType == ParameterType.YesNo)
                                     {
-                                        // Only the exact text "false" or "true" calls Set. Any
-                                        // other text leaves the parameter as it was.
-                                        if (value == "false")
+                                        // Only the exact localized word for false or true calls
+                                        // Set. Any other text leaves the parameter as it was.
+                                        if (value == BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.FALSE))
                                         {
                                             p.Set(0);
                                         }
-                                        else if (value == "true")
+                                        else if (value == BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.TRUE))
                                         {
                                             p.Set(1);
                                         }
@@ -264,7 +267,7 @@ namespace ValvoLia
                                     }
                                     else
                                     {
-                                        theMatrix.Items.Add(makeItem(null, null, cols));
+                                        theMatrix.Items.Add(makeItem(e, null, cols));
                                     }
                                 }
                             }
@@ -288,7 +291,7 @@ namespace ValvoLia
             
             ListViewItem lvi = new ListViewItem();
             lvi.Text = (e == null) ? "" : e.Name;
-            lvi.SubItems.Add((e == null) ? "" : e.Category.Name);
+            lvi.SubItems.Add((e == null || e.Category == null) ? "" : e.Category.Name);
             lvi.SubItems.Add(cols[0]);
             lvi.SubItems.Add(cols[1]);
             lvi.SubItems.Add((p == null) ? "" : displayvalue(p));
@@ -348,7 +351,7 @@ namespace ValvoLia
                         if (p.Definition.ParameterType == ParameterType.YesNo)
                         {
                             // The rewrite happens before the same-value check below, so that check
-                            // compares the translated text with the model's "false"/"true".
+                            // compares the translated text with the model's translated word.
                             if (lvi.SubItems[(int)Index.PANEW].Text == ".F.")
                             {
                                 lvi.SubItems[(int)Index.PANEW].Text = BRIVIRENStrings.value(BRIVIRENStrings.ITIkey.FALSE);
@@ -433,9 +436,9 @@ namespace ValvoLia
                 case StorageType.Integer:
                     if (p.Definition.ParameterType == ParameterType.YesNo)
                     {
-                        // These literals are the ones applyButton_Click compares against when
+                        // These words are the ones applyButton_Click compares against when
                         // setting Yes/No values.
-                        rtn = (p.AsInteger() == 0) ? "false" : "true";
+                        rtn = BRIVIRENStrings.value((p.AsInteger() == 0) ? BRIVIRENStrings.ITIkey.FALSE : BRIVIRENStrings.ITIkey.TRUE);
                     }
                     else
                     {

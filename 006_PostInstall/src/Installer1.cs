@@ -64,6 +64,7 @@ namespace PostInstall
                             throw new InstallException("ArchiCAD "+k.Key+" is not ready to install add-ons. Please initialize the Add-on manager in ArchiCAD.");
                         }
                         string actual = (string)addon_mgr.GetValue("Actual Path");
+                        addon_mgr.Close();
                         if(actual == null)
                         {
                             throw new InstallException("ArchiCAD "+k.Key+" is not ready to install add-ons. Please initialize the Add-on manager in ArchiCAD.");
@@ -100,19 +101,23 @@ namespace PostInstall
                     }
                 }
             }            
+            current.Close();
         }
 
         private string[] ArchiCADVerions()
         {
             RegistryKey current = getCurrentUserRegistry();
             RegistryKey gs = current.OpenSubKey(@"Software\GRAPHISOFT\ArchiCAD-64");
+            current.Close();
             if (gs == null)
             {
                 return new string[0];
             }
             else
             {
-                return gs.GetSubKeyNames();
+                string[] names = gs.GetSubKeyNames();
+                gs.Close();
+                return names;
             }
         }
 
@@ -165,9 +170,11 @@ namespace PostInstall
         {
             base.Uninstall(savedState);
             string[] sversions = ArchiCADVerions();
+            // With ArchiCAD already removed there is nothing left to find, and the add-on itself
+            // still uninstalls.
             if(sversions.Length == 0)
             {
-                throw new InstallException("ArchiCAD 64 is not installed on this computer [uninstall]");
+                return;
             }
             RegistryKey current = getCurrentUserRegistry();
             foreach (string sCADver in sversions)
@@ -182,6 +189,7 @@ namespace PostInstall
                         if(addon_mgr != null)
                         {
                             string actual = (string)addon_mgr.GetValue("Actual Path");
+                            addon_mgr.Close();
                             if(actual != null)
                             {
                                 string addin = actual + @"\BRIVIREN Addon";
@@ -209,6 +217,7 @@ namespace PostInstall
                     }
                 }
             }
+            current.Close();
         }
 
         protected override void Dispose(bool disposing)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
@@ -138,25 +139,63 @@ namespace Tests.Addins
             }
         }
 
+        /// <summary>The add-in's string table, whose FALSE and TRUE words a translation may change.</summary>
+        static IDictionary Texts(string addin)
+        {
+            Type strings = (addin == "001" ? typeof(RalnoNex.ImportForm) : typeof(ValvoLia.ImportForm15)).Assembly.GetType("RalnoNex.BRIVIRENStrings");
+            return (IDictionary)strings.GetField("texts", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        }
+
+        [Theory]
+        [InlineData("001", "false", "true")]
+        [InlineData("002", "false", "true")]
+        [InlineData("001", "faux", "vrai")]
+        [InlineData("002", "faux", "vrai")]
+        public void YesNoTakesDotTDotFAndSameValueIsGray(string addin, string no, string yes)
+        {
+            IDictionary texts = Texts(addin);
+            object falseKey = Enum.Parse(texts.GetType().GetGenericArguments()[0], "FALSE"), trueKey = Enum.Parse(falseKey.GetType(), "TRUE");
+            texts[falseKey] = no;
+            texts[trueKey] = yes;
+            try
+            {
+                using (Form f = Open(addin, "30\tRoom Bounding\t.F.\t.T.", "30\tMark\tW1\tW1", "31\tFire Exit\t.F.\t.T.", "30\tRoom Bounding\t.T.\t.F."))
+                {
+                    var rows = Rows(f);
+                    foreach (int i in new[] { 0, 1 })
+                    {
+                        Assert.Equal("Same as model value.", Note(rows[i]));
+                        Assert.Equal(Color.Gray, rows[i].ForeColor);
+                    }
+                    Assert.Equal(yes, rows[2].SubItems[5].Text);
+                    Click(f, "allbutton");
+                    Click(f, "applyButton");
+                    Assert.Equal(1, fireExit.AsInteger());
+                    Assert.Equal(0, roomBounding.AsInteger());
+                    Assert.Equal(no, rows[3].SubItems[4].Text);
+                }
+            }
+            finally
+            {
+                texts[falseKey] = "false";
+                texts[trueKey] = "true";
+            }
+        }
+
         [Theory]
         [InlineData("001")]
         [InlineData("002")]
-        public void YesNoTakesDotTDotFAndSameValueIsGray(string addin)
+        public void ElementWithoutCategoryLoadsAndApplies(string addin)
         {
-            using (Form f = Open(addin, "30\tRoom Bounding\t.F.\t.T.", "30\tMark\tW1\tW1", "31\tFire Exit\t.F.\t.T.", "30\tRoom Bounding\t.T.\t.F."))
+            new Element(doc, 40, "Group 1", null, -1).AddParameter("Comments", StorageType.String, ParameterType.Invalid, false, "");
+            using (Form f = Open(addin, "40\tComments\t\tGrouped", "30\tMark\tW1\tW2"))
             {
-                var rows = Rows(f);
-                foreach (int i in new[] { 0, 1 })
-                {
-                    Assert.Equal("Same as model value.", Note(rows[i]));
-                    Assert.Equal(Color.Gray, rows[i].ForeColor);
-                }
-                Assert.Equal("true", rows[2].SubItems[5].Text);
+                Assert.Equal("Group 1", Rows(f)[0].Text);
+                Assert.Equal("", Rows(f)[0].SubItems[1].Text);
                 Click(f, "allbutton");
                 Click(f, "applyButton");
-                Assert.Equal(1, fireExit.AsInteger());
-                Assert.Equal(0, roomBounding.AsInteger());
-                Assert.Equal("false", rows[3].SubItems[4].Text);
+                Assert.Equal("Applied", Note(Rows(f)[0]));
+                Assert.Equal("W2", mark.AsString());
             }
         }
 

@@ -104,11 +104,13 @@ namespace Tests.Installers
         }
 
         [Fact]
-        public void PostInstallRefusesToInstallWithoutArchiCAD()
+        public void PostInstallRefusesToInstallWithoutArchiCADButStillUninstalls()
         {
             Environment.SetEnvironmentVariable("USERNAME", "Everyone");
             ArchiCADRegistry.Remove();
             Assert.Throws<InstallException>(() => Host<Installer1>().Install(new Hashtable()));
+            // ArchiCAD uninstalled first: the add-on's own uninstall must still complete.
+            Host<Installer1>().Uninstall(new Hashtable());
         }
     }
 }
