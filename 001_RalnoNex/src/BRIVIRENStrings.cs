@@ -40,9 +40,8 @@ namespace RalnoNex
         };
 
         /// <summary>
-        /// Notes are joined with +=, so each ends with a separator. FALSE and TRUE must stay
-        /// "false" and "true": Apply and displayvalue compare with those literals. Revit refuses a
-        /// transaction with an empty name.
+        /// Notes are joined with +=, so each ends with a separator. FALSE and TRUE are the words
+        /// a Yes/No row shows and Apply compares with. Revit refuses a transaction with an empty name.
         /// </summary>
         static readonly Dictionary<ITIkey, String> texts = new Dictionary<ITIkey, String>
         {

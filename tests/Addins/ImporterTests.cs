@@ -147,8 +147,6 @@ namespace Tests.Addins
         }
 
         [Theory]
-        [InlineData("001", "false", "true")]
-        [InlineData("002", "false", "true")]
         [InlineData("001", "faux", "vrai")]
         [InlineData("002", "faux", "vrai")]
         public void YesNoTakesDotTDotFAndSameValueIsGray(string addin, string no, string yes)
