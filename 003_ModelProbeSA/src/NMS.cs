@@ -33,6 +33,8 @@ namespace ModelProbeSA
                 if (entryRev != 0)
                     nms.Add(sID, title);
             }
+            reader.Close();
+            command.Dispose();
         }
 
         /// <summary>

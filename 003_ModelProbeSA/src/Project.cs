@@ -77,6 +77,7 @@ namespace ModelProbeSA
                 Convert.ToInt32(dataReader["modelid"]),
                 dataReader["filename"] as string));
             }
+            dataReader.Close();
 
             command = new SQLiteCommand("select * from sections where projid is " + id.ToString() + " order by number", theDB);
             dataReader = command.ExecuteReader();
@@ -98,6 +99,7 @@ namespace ModelProbeSA
                 if (!sections.ContainsKey(s.number))
                     sections.Add(s.number, s);
             }
+            dataReader.Close();
         }
 
         public void saveProject(SQLiteConnection theDB)

@@ -23,7 +23,7 @@ namespace NMSContents {
       // Division and Package columns hold binary digit strings, so each becomes a bit mask; a
       // malformed string throws FormatException.
       key = Convert.ToInt64(d, 2);
-      string p = r["Package"] as string;
+      string p = (r["Package"] as string) ?? "";
       if (p.Trim().Length > 0) packageKey = Convert.ToInt64(p, 2);
       else packageKey = 0;
 

@@ -75,6 +75,7 @@ namespace NMSContents
             catch (Exception e)
             {
                 MessageBox.Show("Database not found: " + e.ToString());
+                return;
             }
 
             // Setting DataSource raises revisionsComboBox's SelectedIndexChanged. While this flag
@@ -92,6 +93,7 @@ namespace NMSContents
                 if (r.hasData)
                     revisionsList.Add(r);
             }
+            reader.Close();
             revisionsComboBox.ComboBox.DataSource = revisionsList;
             revisionsComboBox.ComboBox.DisplayMember = "Etitle";
             revisionsComboBox.ComboBox.ValueMember = "BRIVIRENNum";
@@ -1112,8 +1114,9 @@ namespace NMSContents
                 foreach (string s in theVersions)
                 {
 
-                    if (rk.OpenSubKey(s).GetValueNames().Length == 0)
-                        continue;
+                    using (RegistryKey sk = rk.OpenSubKey(s))
+                        if (sk.GetValueNames().Length == 0)
+                            continue;
 
                     int ver = Convert.ToInt16(s);
                     if (ver > latestRegistryNMSVersion)
@@ -1144,7 +1147,10 @@ namespace NMSContents
 
                 if (nmsF != null)
                     latestNMSFolder = nmsF;
+                rkNMSUpdate.Close();
             }
+            if (rk != null)
+                rk.Close();
 
             return latestRegistryNMSVersion;
         }

@@ -28,9 +28,8 @@ namespace NMSContents
             // Division and Package columns hold binary digit strings; base 2 turns them into bit
             // masks, so "101" becomes 5.
             divisionKey = Convert.ToInt64(d, 2); 
-            string p = r["Package"] as string;
-            // A blank Package column means no package bits; a null value is not guarded here and
-            // would throw on Trim.
+            string p = (r["Package"] as string) ?? "";
+            // A blank or null Package column means no package bits.
             if (p.Trim().Length > 0)
             {
                 packageKey = Convert.ToInt64(p, 2);

@@ -51,7 +51,7 @@ namespace NMSContents
             // in the update numbered by revision; if several match, the last one read wins.
             if (FTitle == null || FTitle.Length == 0)
             {
-                OleDbDataReader r2 = NMSContents.getFromDB("select * from contents where \"Update\" is " + revision + " and Section is \"" + (section ?? "").Replace("\"", "\"\"") + "\"");
+                OleDbDataReader r2 = NMSContents.getFromDB("select * from contents where [Update] = " + revision + " and Section = \"" + (section ?? "").Replace("\"", "\"\"") + "\"");
                 while (r2.Read())
                 {
                     ETitle = r2["ETitle"] as string;
@@ -61,6 +61,7 @@ namespace NMSContents
                     refs = r2["Refs"] as string;
                     stds = r2["Stds"] as string;
                 }
+                r2.Close();
             }
             else
             {
@@ -71,6 +72,7 @@ namespace NMSContents
                 stds = r["Stds"] as string;
             }
             // Text fields are forced to empty strings so callers never see null.
+            ETitle = (ETitle == null) ? "" : ETitle;
             FTitle = (FTitle == null) ? "" : FTitle;
             ENotes = (ENotes == null) ? "" : ENotes;
             FNotes = (FNotes == null) ? "" : FNotes;

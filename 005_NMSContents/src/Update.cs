@@ -55,6 +55,7 @@ namespace NMSContents
                     packages.Add(p.ETitle, p);
                 }
             }
+            dreader.Close();
             foreach (var div in divisions)
             {
                 foreach (var pac in packages)
@@ -102,6 +103,7 @@ namespace NMSContents
                     addToIndex(s);
                 }
             }
+            dreader.Close();
             // Divisions are counted before packages because package totals add up division totals.
             foreach (var div in divisions)
             {

@@ -82,5 +82,10 @@ namespace System.Data.OleDb
         {
             return Convert.ToInt32(reader.GetValue(i));
         }
+
+        public void Close()
+        {
+            reader.Close();
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SQLite;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -472,6 +473,42 @@ namespace Tests.NMSContents
                 Assert.Equal(1, p.updated);
                 Assert.True(u.sections["03 54 13"].updated);
                 Assert.False(u.sections["03 30 00"].updated);
+            }
+        }
+
+        [Fact]
+        public void RowsWithoutPackageMaskOrEnglishTitleLoadWithTheEdition()
+        {
+            using (var form = Open())
+            {
+                // A copy of the sample: a package and a division whose Package is null, and a
+                // section without an English title.
+                string db = Path.Combine(NewDir(), "NMSProbe.MDB");
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NMSProbe.MDB"), db);
+                using (var c = new SQLiteConnection("Data Source=" + db))
+                {
+                    c.Open();
+                    new SQLiteCommand("insert into contents values (1501, 'NOPKG', 0, '0', NULL, 'Unfiled Package', 'Ensemble non classé', NULL, NULL, NULL, NULL, NULL, NULL);" +
+                        "update contents set Package = NULL where \"Update\" = 1501 and Section = '04';" +
+                        "insert into contents values (1501, '055000', 1501, '10000', NULL, NULL, 'Ouvrages métalliques', NULL, NULL, NULL, NULL, '055000!1501!1501!N', NULL)", c).ExecuteNonQuery();
+                }
+                FieldInfo mdb = typeof(global::NMSContents.NMSContents).GetField("theMDB");
+                object sample = mdb.GetValue(null);
+                object conn = Activator.CreateInstance(mdb.FieldType, "Data Source='" + db + "'");
+                mdb.FieldType.GetMethod("Open").Invoke(conn, null);
+                mdb.SetValue(null, conn);
+                try
+                {
+                    Update u = new Update(TheUpdate(form).theRevision);
+                    Assert.Equal(0, u.packages["Unfiled Package"].packageKey);
+                    Assert.Equal(0, u.divisions["Division 04"].packageKey);
+                    Assert.Equal("", u.sections["05 50 00"].ETitle);
+                    Assert.Equal(new[] { "05 50 00" }, u.fIndexWords["OUVRAGES"]);
+                }
+                finally
+                {
+                    mdb.SetValue(null, sample);
+                }
             }
         }
 
