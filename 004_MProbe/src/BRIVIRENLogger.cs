@@ -106,7 +106,7 @@ namespace MProbe
         {
             try
             {
-                return LocRM.GetString(name);
+                return LocRM.GetString(name) ?? "err:" + name;
             }
             catch (MissingManifestResourceException mmre)
             {

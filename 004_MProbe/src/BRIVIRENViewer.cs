@@ -52,7 +52,7 @@ namespace MProbe
                         string line;
                         while ((line = sr.ReadLine()) != null)
                         {
-                            int c = line[0];
+                            int c = line.Length > 0 ? line[0] : -1;
                             if (doingTabs)
                             {
                                 // Only the first line is checked for tab definitions, and it is
@@ -68,7 +68,8 @@ namespace MProbe
                             else if ((c & 0xF0) == 0)
                             {
                                 // Codes 0 to 15 pick a tab stop, and the rest of the line is
-                                // indented to that column; lines with a higher code are dropped.
+                                // indented to that column; lines with a higher code, or empty
+                                // lines, are dropped.
                                 // Example: code 1 with stop 22 gives 21 spaces, so the text starts
                                 // in column 22.
                                 sectionText.Items.Add(new string(' ', tabs[c & 0x0F] - 1) + line.Substring(1));
@@ -100,7 +101,7 @@ namespace MProbe
                 {
                     // Here the marker is the first character, so the stops sit one position
                     // earlier than in a file.
-                    if (doingTabs && inLine[0] == 3) // reading tab defs
+                    if (doingTabs && inLine.Length > 0 && inLine[0] == 3) // reading tab defs
                     {
                         for (int i = 5; i < 20; i++)
                             tabs[i - 4] = inLine[i] - 32;
@@ -113,12 +114,13 @@ namespace MProbe
                         int n = 1;
                         // Each tab pads to the next stop in turn, counted from stop 1. Example: a
                         // tab at index 3 with stop 22 inserts 19 spaces, putting the following
-                        // text at index 22.
+                        // text at index 22. Text already past its stop gets no spaces, and tabs
+                        // after the fifteenth use the last stop.
                         while (str.IndexOf('\t') >= 0)
                         {
                             int tnum = str.IndexOf('\t');
                             str = str.Remove(tnum, 1);
-                            string repl = new string(' ', tabs[n] - tnum);
+                            string repl = new string(' ', Math.Max(tabs[Math.Min(n, 15)] - tnum, 0));
                             str = str.Insert(tnum, repl);
                             n++;
                         }
@@ -127,7 +129,7 @@ namespace MProbe
                         {
                             int tnum = str.IndexOf('\b');
                             str = str.Remove(tnum, 1);
-                            string repl = new string(' ', tabs[n] - tnum);
+                            string repl = new string(' ', Math.Max(tabs[Math.Min(n, 15)] - tnum, 0));
                             str = str.Insert(tnum, repl);
                             n++;
                         }

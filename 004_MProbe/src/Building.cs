@@ -197,16 +197,16 @@ namespace MProbe
 						if (parts[2] == "Exporter")
 						{
                             // The version is dot-separated, for example "2.17.0" gives major 2,
-                            // minor 17, release 0. A part that does not parse becomes -1; build is
-                            // read only when a fourth part exists.
+                            // minor 17, release 0. A part that does not parse or is missing becomes
+                            // -1; build is read only when a fourth part exists.
                             string[] verparts = parts[3].Split('.');
                             int major;
                             int minor;
                             int release;
                             int build = -1;
                             if (!int.TryParse(verparts[0],out major)) major = -1;
-                            if (!int.TryParse(verparts[1],out minor)) minor = -1;
-                            if (!int.TryParse(verparts[2], out release)) release = -1;
+                            if (verparts.Length < 2 || !int.TryParse(verparts[1],out minor)) minor = -1;
+                            if (verparts.Length < 3 || !int.TryParse(verparts[2], out release)) release = -1;
                             if (verparts.Length > 3 && !int.TryParse(verparts[3],out build)) build = -1;
 
                             // Major 2 is old below minor 17 and major 3 below minor 10. In the
@@ -228,7 +228,7 @@ namespace MProbe
                                     break;
                                 default:
                                     isold = (major > 2000 && major < 2013) || major < 15;
-                                    revitVer = major + 2000;
+                                    if (major >= 0) revitVer = major + 2000;
                                     break;
 
                             }
@@ -572,17 +572,19 @@ namespace MProbe
 				IfcElement[] ros = ra.getAttributeAsArray("RelatedObjects");
 
 				// The parent class may be stored under its own name or its Type or Style name, so
-				// the looser lookup is used; a relation whose parent has no category is skipped.
+				// the looser lookup is used; a relation whose parent has no category or no type
+				// element is skipped.
 				Category cat = findCategoryByIfcNameOrTypeName( ro.classname);
 				if(cat != null)
 				{
 					TypeElement rot = cat.getTypeElementUsedBy( ro.globalID);
+					if (rot == null) continue;
 					List<TypeElement> typs = new List<TypeElement>();
 					foreach( IfcElement var in ros)
 					{
-							TypeElement vte = findCategoryByIfcNameOrTypeName(var.classname).getTypeElementUsedBy( var.globalID);
-							// Parts with no type element in their category are left out of the
-							// child list.
+							TypeElement vte = findCategoryByIfcNameOrTypeName(var.classname)?.getTypeElementUsedBy( var.globalID);
+							// Parts with no category or no type element in it are left out of
+							// the child list.
 							if(vte != null)
 							{
 								typs.Add(vte);
@@ -1177,7 +1179,7 @@ public Category FindCategory(string displayText)
 					string ts = theModel.getHeaderItem(3, 0);
 					modelPpty += ("      <Property Name=\"" + "Time Stamp" + "\" Value=\"" + ts + "\"/>\n");
 
-					addProperties(p);
+					modelPpty += addProperties(p);
 				}
 				modelPpty += "   </Group>\n";
 
@@ -1209,7 +1211,7 @@ public Category FindCategory(string displayText)
 						modelPpty += getModelProperty("PostalCode", siteAdr);	
 						modelPpty += getModelProperty("Country", siteAdr);
 					}
-					addProperties(s);
+					modelPpty += addProperties(s);
 				}
 				modelPpty += "   </Group>\n";
 
@@ -1240,7 +1242,7 @@ public Category FindCategory(string displayText)
 						modelPpty += getModelProperty("PostalCode", bldAdr);	
 						modelPpty += getModelProperty("Country", bldAdr);
 					}
-					addProperties(b);
+					modelPpty += addProperties(b);
 
 				}
 
@@ -1304,22 +1306,25 @@ public Category FindCategory(string displayText)
 		}
 
 		/// <summary>
-		/// Every property except the key property "Keynote", in the model's language, is passed to
+		/// Every property of the element's property sets and classifications except the key
+		/// properties "Keynote" and "Keynote Title", in the model's language, is passed to
 		/// getModelProperty.
 		/// </summary>
-		private void addProperties(IfcElement e)
+		private string addProperties(IfcElement e)
 		{
-			TypeElement thisElement = new TypeElement( e, false);
+			string props = "";
+			TypeElement thisElement = new TypeElement( e, false, true);
 			thisElement.addProperties( this);
 
 
 			foreach( KeyValuePair<string,property> p in thisElement.propertylist)
 			{
-				if (p.Key != KeyPropertyValue("Keynote"))
+				if (p.Key != KeyPropertyValue("Keynote") && p.Key != KeyPropertyValue("Keynote Title"))
 				{
-					getModelProperty( p.Key, p.Value.getValue());
+					props += getModelProperty( p.Key, p.Value.getValue());
 				}
 			}
+			return props;
 		}
 		/// <summary>
 		/// Returns the first group that contains the type, or null when none does; a type in

@@ -389,10 +389,7 @@ namespace MProbe
                 removedTypes.Add(deleted.name);
                 if (bldg.optionsTraceUpdateGuids)
                 {
-                    for (int j = 0; j < deleted.elements.Count; j++)
-                    {
-                        BRIVIRENLogger.log(BRIVIRENLogger.logLevels.TRACE, "Removed GUID: " + mydisplayText["*"] + " " + myIfcName + " " + deleted.elements[j].globalID.ToString());
-                    }
+                    BRIVIRENLogger.log(BRIVIRENLogger.logLevels.TRACE, "Removed GUID: " + mydisplayText["*"] + " " + myIfcName + " " + i.Key);
                 }
             }
         }

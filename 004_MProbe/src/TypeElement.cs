@@ -783,6 +783,7 @@ namespace MProbe
                }
                else return false;
             }
+            else if (!t.propertylist.ContainsKey(kvp.Key)) return false;
          }
          return true;
       }
@@ -795,7 +796,7 @@ namespace MProbe
          {
             childOf.Add(t);
          }
-         return t.childOf.Count;
+         return childOf.Count;
       }
       public int addChildren(List<TypeElement> l)
       {

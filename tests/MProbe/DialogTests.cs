@@ -572,6 +572,22 @@ namespace Tests
         }
 
         [Fact]
+        public void ViewerTakesEmptyLinesTextPastItsStopAndManyTabs()
+        {
+            string f = Path.GetTempFileName();
+            File.WriteAllText(f, "first\n\u0001A\n\n\u0001B\n");
+            BRIVIRENViewer v = new BRIVIRENViewer(f, true);
+            string pad = new string(' ', 21);
+            Assert.Equal(new[] { pad + "A", pad + "B" }, ctl<ListBox>(v, "sectionText").Items.Cast<string>());
+            v.Dispose();
+
+            string longText = new string('x', 25);
+            v = new BRIVIRENViewer(new[] { "", longText + "\tY", new string('\t', 17) + "Z" }, false);
+            Assert.Equal(new[] { "", longText + "Y", new string(' ', 77) + "Z" }, ctl<ListBox>(v, "sectionText").Items.Cast<string>());
+            v.Dispose();
+        }
+
+        [Fact]
         public void FormulaEditorComesBackWhereItWasClosed()
         {
             Group g = groupWithMatrices();

@@ -142,6 +142,35 @@ namespace Tests
         }
 
         [Fact]
+        public void BuildingPropertiesExporterVersionAndLooseAggregations()
+        {
+            // a building with a property set; a curtain wall with a railing (no category) and an
+            // untyped curtain wall over a typed panel
+            string f = write("#1=IFCPROPERTYSINGLEVALUE('Occupancy',$,IFCLABEL('Office'),$);\n"
+                + "#2=IFCPROPERTYSET('1aaaaaaaaaaaaaaaaaaaa1',$,'Pset_BuildingCommon',$,(#1));\n"
+                + "#3=IFCBUILDING('1aaaaaaaaaaaaaaaaaaaa2',$,'B',$,$,$,$,$,.ELEMENT.,$,$,$);\n"
+                + "#4=IFCRELDEFINESBYPROPERTIES('1aaaaaaaaaaaaaaaaaaaa3',$,$,$,(#3),#2);\n"
+                + "#5=IFCCURTAINWALLTYPE('1aaaaaaaaaaaaaaaaaaaa4',$,'CW',$,$,$,$,$,$,.NOTDEFINED.);\n"
+                + "#6=IFCCURTAINWALL('1aaaaaaaaaaaaaaaaaaaa5',$,'CW:1',$,$,$,$,'1');\n"
+                + "#7=IFCRELDEFINESBYTYPE('1aaaaaaaaaaaaaaaaaaaa6',$,$,$,(#6),#5);\n"
+                + "#8=IFCRAILING('1aaaaaaaaaaaaaaaaaaaa7',$,'R',$,$,$,$,'2',$);\n"
+                + "#9=IFCPLATETYPE('1aaaaaaaaaaaaaaaaaaaa8',$,'Panel',$,$,$,$,$,$,.CURTAIN_PANEL.);\n"
+                + "#10=IFCPLATE('1aaaaaaaaaaaaaaaaaaaa9',$,'Panel:1',$,$,$,$,'3');\n"
+                + "#11=IFCRELDEFINESBYTYPE('1aaaaaaaaaaaaaaaaaaab1',$,$,$,(#10),#9);\n"
+                + "#12=IFCCURTAINWALL('1aaaaaaaaaaaaaaaaaaab2',$,'CW:2',$,$,$,$,'4');\n"
+                + "#13=IFCRELAGGREGATES('1aaaaaaaaaaaaaaaaaaab3',$,$,$,#6,(#8,#10));\n"
+                + "#14=IFCRELAGGREGATES('1aaaaaaaaaaaaaaaaaaab4',$,$,$,#12,(#10));");
+            File.WriteAllText(f, File.ReadAllText(f).Replace("'EDM','App - Exporter 1.2.3'", "'Revit','IFC - Exporter 16.2'"));
+
+            Building b = open(f);
+
+            Assert.Contains("      <Property Name=\"Name\" Value=\"B\"/>\n      <Property Name=\"Occupancy[BuildingCommon]\" Value=\"Office\"/>\n   </Group>", b.getModelProperties());
+            Assert.Equal(2016, b.checkExporterVersion(false));
+            Assert.Equal(new[] { "Panel" }, type(b, "IfcCurtainWallType", "CW").getChildren().Select(t => t.name));
+            Assert.Equal(new[] { "CW" }, type(b, "IfcPlateType", "Panel").getParents().Select(t => t.name));
+        }
+
+        [Fact]
         public void UpdateFromTheSameModelComparesEachTypeOnce()
         {
             Building old = open(samplePath());

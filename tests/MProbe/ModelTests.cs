@@ -241,6 +241,12 @@ namespace Tests
         }
 
         [Fact]
+        public void MissingStringGivesTheErrMarker()
+        {
+            Assert.Equal("err:no_such_string", BRIVIRENLogger.getString("no_such_string", "a", "b", "c"));
+        }
+
+        [Fact]
         public void UpdateKeepsEveryOption()
         {
             Building old = new Building();
