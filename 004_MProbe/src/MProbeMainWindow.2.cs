@@ -19,6 +19,7 @@ namespace MProbe
             Graphics g = this.CreateGraphics();
             int dpi_x = (int)(g.DpiX);
             int dpi_y = (int)(g.DpiY);
+            g.Dispose();
             this.PropertiesListBox.Width = this.splitContainer3.Panel1.Width - this.PropertiesListBox.Margin.Left - this.PropertiesListBox.Margin.Right;
             this.PropertiesListBox.Height = this.splitContainer3.Panel1.Height - this.PropertiesListBox.Margin.Top - this.PropertiesListBox.Margin.Bottom - this.propertiesLabel.Height;
             if (this.PropertiesListBox.Columns.Count > 0)
@@ -424,7 +425,7 @@ namespace MProbe
                         File.Delete(saveFileDialog1.FileName);
                     // Each line has the form id, tab, property name, tab, old value, tab, new
                     // value. Only user-defined properties are exported.
-                    StreamWriter sw = new StreamWriter(File.OpenWrite(saveFileDialog1.FileName));
+                    using (StreamWriter sw = new StreamWriter(File.OpenWrite(saveFileDialog1.FileName)))
                     foreach (Category c in theBuilding.categoryList)
                     {
                         foreach (TypeElement t in c.typesList)
@@ -441,7 +442,6 @@ namespace MProbe
                             }
                         }
                     }
-                    sw.Close();
                 }
             }
             saveFileDialog1.Dispose();
@@ -637,7 +637,8 @@ namespace MProbe
                                         {
                                             string[] keyCodes = tokens[0].Trim('"').Split(',');
                                             trimAll(ref keyCodes);
-                                            string[] keyMaterialTypes = tokens[1].Trim('"').Split(',');
+                                            // A UniFormat key has no material list, so the full list is kept.
+                                            string[] keyMaterialTypes = tokens.Length > 1 ? tokens[1].Trim('"').Split(',') : new string[0];
                                             trimAll(ref keyMaterialTypes);
                                             List<string> materialList = new List<string>(mappingString.ToLower().Split(' '));
                                             string matAbbrevFits = "";

@@ -542,7 +542,8 @@ namespace MProbe
         {
             // A path deeper than two parts is a matrix node. Prefix and group nodes cannot be
             // edited or deleted from this menu.
-            string[] s = GroupTreeView.SelectedNode.FullPath.Split(new Char[] { '\\' });
+            // With no node selected (e.g. an empty tree) there is nothing to edit or delete.
+            string[] s = GroupTreeView.SelectedNode == null ? new string[0] : GroupTreeView.SelectedNode.FullPath.Split(new Char[] { '\\' });
             GroupTreeMenuEdit.Enabled = s.Length > 2;
             GroupTreeMenuDelete.Enabled = s.Length > 2;
 
@@ -650,13 +651,14 @@ namespace MProbe
         private void selectionDataGridContextMenuStrip_Opening(object sender, CancelEventArgs e)
         {
             // The menu opens on a right-click, so the cell under the cursor is hit-tested. If that
-            // cell is outside the current selection, it becomes the only selected cell.
+            // cell is outside the current selection, it becomes the only selected cell; a header
+            // or the empty area leaves the selection as it is.
             Point p = SelectionDataGrid.PointToClient(Cursor.Position);
             DataGridView.HitTestInfo info = SelectionDataGrid.HitTest(p.X, p.Y);
 
             // Switch to new cell if user clicked somewhere else
 
-            if (!SelectionDataGrid.SelectedCells.Contains(SelectionDataGrid.Rows[info.RowIndex].Cells[info.ColumnIndex]))
+            if (info.RowIndex >= 0 && info.ColumnIndex >= 0 && !SelectionDataGrid.SelectedCells.Contains(SelectionDataGrid.Rows[info.RowIndex].Cells[info.ColumnIndex]))
             {
                 SelectionDataGrid.ClearSelection();
                 SelectionDataGrid.Rows[info.RowIndex].Cells[info.ColumnIndex].Selected = true;
@@ -735,8 +737,8 @@ namespace MProbe
             string ptyName = SelectionDataGrid.Columns[colIndex].HeaderText;
 
             // The cell tooltip is a comma-separated list, and each entry becomes a list item.
-            string pptyDetails = "<b>" + BRIVIRENLogger.getString("properties_values_Caption") + "</b>" + "<ul>" + htmlList(SelectionDataGrid.Rows[rowIndex].Cells[colIndex].ToolTipText) + "</ul>";
-            string addDetails = SelectionDataGrid.Rows[rowIndex].Cells[0].ToolTipText + SelectionDataGrid.Rows[rowIndex].Cells[1].ToolTipText + "<br><br>";
+            string pptyDetails = "<b>" + BRIVIRENLogger.getString("properties_values_Caption") + "</b>" + "<ul>" + htmlList(System.Net.WebUtility.HtmlEncode(SelectionDataGrid.Rows[rowIndex].Cells[colIndex].ToolTipText)) + "</ul>";
+            string addDetails = System.Net.WebUtility.HtmlEncode(SelectionDataGrid.Rows[rowIndex].Cells[0].ToolTipText + SelectionDataGrid.Rows[rowIndex].Cells[1].ToolTipText) + "<br><br>";
             // The first two cells' tooltips are joined. When a colon sits after position 0, the
             // text before it becomes a bold caption and the rest becomes a list.
             if (addDetails.IndexOf(':') > 0)
@@ -751,7 +753,7 @@ namespace MProbe
                 pptyDetails += "<b>" + BRIVIRENLogger.getString("properties_varied_Caption") + "</b>" + "<ul>";
                 foreach(string s in ppty.allValues)
                 {
-                    pptyDetails += "<li>" + s + "</li>";
+                    pptyDetails += "<li>" + System.Net.WebUtility.HtmlEncode(s) + "</li>";
                 }
                 pptyDetails += "</ul>";
             }

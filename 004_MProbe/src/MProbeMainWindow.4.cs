@@ -304,6 +304,8 @@ namespace MProbe
 				return;
 			}
 
+			// Only the Assembly Codes analysis fills the code and material columns read below.
+			if (AnalysisDataGrid.ColumnCount < 7) return;
 			foreach (DataGridViewRow ll in AnalysisDataGrid.Rows)
 			{
 				string uniformat = (string)ll.Cells[3].Value;                         // UniFormat Code Value

@@ -699,16 +699,12 @@ namespace MProbe
                         WrapperCallback.OpenClipboard(IntPtr.Zero);
                         WrapperCallback.EmptyClipboard();
                         // SetClipboardData makes the system own each handle that is placed
-                        // successfully.
-                        WrapperCallback.SetClipboardData(CF_RTF, rtf);
-                        WrapperCallback.SetClipboardData(CF_NMS, text);  // put the special format on the clipboard for the model
-                        WrapperCallback.SetClipboardData(CF_TEXT, plain);  // put the plain format on the clipboard for all apps
+                        // successfully, so only a handle it refused is freed here.
+                        if (WrapperCallback.SetClipboardData(CF_RTF, rtf) == IntPtr.Zero) Marshal.FreeHGlobal(rtf);
+                        if (WrapperCallback.SetClipboardData(CF_NMS, text) == IntPtr.Zero) Marshal.FreeHGlobal(text);  // put the special format on the clipboard for the model
+                        if (WrapperCallback.SetClipboardData(CF_TEXT, plain) == IntPtr.Zero) Marshal.FreeHGlobal(plain);  // put the plain format on the clipboard for all apps
 
                         WrapperCallback.CloseClipboard();
-
-                        Marshal.FreeHGlobal(text);
-                        Marshal.FreeHGlobal(rtf);
-                        Marshal.FreeHGlobal(plain);
                     }
                     matrixChanged = false;
                     rebuildGroupTree();

@@ -163,7 +163,7 @@ namespace MProbe
                 if (lastText != "\v") undostack.Push(lastText);
                 redostack.Clear();
                 toolStripRedoButton2.Enabled = false;
-                toolStripUndoButton.Enabled = true;
+                toolStripUndoButton.Enabled = (undostack.Count > 0);
                 lastText = richTextEditBox.Rtf;
             }
         }
@@ -197,12 +197,12 @@ namespace MProbe
                     e.Handled = true;
                     break;
                 case Keys.Z:
-                    toolStripUndoButton_Click(sender, null);
+                    if (toolStripUndoButton.Enabled) toolStripUndoButton_Click(sender, null);
                     e.Handled = true;
                     e.SuppressKeyPress = true;
                     break;
                 case Keys.Y:
-                    toolStripRedoButton2_Click(sender, null);
+                    if (toolStripRedoButton2.Enabled) toolStripRedoButton2_Click(sender, null);
                     e.Handled = true;
                     e.SuppressKeyPress = true;
                     break;
@@ -241,7 +241,7 @@ namespace MProbe
                     {
                         richTextEditBox.SelectionStart = fpos;
                     }
-                    int bol = rt.LastIndexOf('\n', fpos - 1);
+                    int bol = rt.LastIndexOf('\n', Math.Max(fpos - 1, 0));
                     if (bol < 0) bol = 0;
                     int fnote = bol + 1;
                     for (; fnote < rt.Length && rt[fnote] == '\t'; fnote++) ;
@@ -681,7 +681,7 @@ namespace MProbe
                                 if (c != '\r' && c != '\n') // stop newline interpolation
                                 {
                                     Point p = WorkingRichTextBox.GetPositionFromCharIndex(i);
-                                    if (p.Y != lasty && lasty > 0)
+                                    if (p.Y != lasty && lasty >= 0)
                                     {
                                         tlines += currLine + '\n';
                                         if (!ls.Contains(p.X))
@@ -689,8 +689,8 @@ namespace MProbe
                                             ls.Add(p.X);
                                             ls.Sort();
                                         }
-                                        // yinc is the Y of the first character, used as one line
-                                        // height. Example: yinc 20 and a jump from Y 20 to Y 60
+                                        // yinc is the first character's font height, used as one
+                                        // line height. Example: yinc 20 and a jump from Y 20 to Y 60
                                         // give yd 2, so one blank line goes before the new line.
                                         int yd = (p.Y - lasty) / yinc;
                                         // The tab count is the index of this X among the sorted
@@ -709,7 +709,8 @@ namespace MProbe
                                                 ls.Sort();
                                             }
                                             currLine = new string('\t', ls.IndexOf(p.X));
-                                            yinc = p.Y;
+                                            WorkingRichTextBox.Select(i, 1);
+                                            yinc = WorkingRichTextBox.SelectionFont.Height;
                                         }
                                         currLine += c.ToString();
                                         lasty = p.Y;
@@ -788,7 +789,7 @@ namespace MProbe
                 richTextEditBox.SelectionStart--;
                 richTextEditBox.SelectionLength = p2;
             }
-            else if (richTextEditBox.Text[richTextEditBox.SelectionStart] == '[')
+            else if (richTextEditBox.SelectionStart < richTextEditBox.Text.Length && richTextEditBox.Text[richTextEditBox.SelectionStart] == '[')
             {
                 p2 = richTextEditBox.SelectionStart + 1;
                 for (; p2 < richTextEditBox.Text.Length && richTextEditBox.Text[p2] != ']'; p2++) ;
@@ -826,43 +827,44 @@ namespace MProbe
                 }
             }
             string left = s.Substring(0, ss + 1);
-            string middle, middled;
-            string right;
+            string middle;
             if (se >= s.Length)
             {
-                // When the selection reaches the end of the text, the last character is dropped
-                // and a '\n' is appended, so the text is expected to end with a newline.
-                middle = s.Substring(ss + 1, se - ss - 2);
-                right = "\n";
+                // When the selection reaches the end of the text, the last character is left out
+                // of middle, so a newline that ends the text gets no tab.
+                middle = s.Substring(ss + 1, Math.Max(se - ss - 2, 0));
             }
             else
             {
                 int mla = se - ss - 2;
                 if (mla < 0) mla = 0;
                 middle = s.Substring(ss + 1, mla);
-                if (mla == 0)
-                {
-                    right = s.Substring(se);
-                }
-                else
-                {
-                    right = s.Substring(se - 1);
-                }
             }
-            if (indent)
+            // The tabs are put in or taken out in place, from the last newline of middle back, so
+            // the text and its formatting stay as they are everywhere else. The text-changed
+            // handler runs once, after the last one.
+            richTextEditBox.TextChanged -= richTextBox1_TextChanged;
+            for (int i = middle.Length - 1; i >= 0; i--)
             {
-                // Each '\n' in middle gets one tab. Example: middle holds 2 newlines, so
-                // midl.Length is 3, 2 tabs are added, the start moves by 1 and the length grows by
-                // 1.
-                middled = middle.Replace("\n", "\n\t");
+                if (middle[i] != '\n') continue;
+                if (indent)
+                {
+                    // Each '\n' in middle gets one tab. Example: middle holds 2 newlines, so
+                    // midl.Length is 3, 2 tabs are added, the start moves by 1 and the length grows
+                    // by 1.
+                    richTextEditBox.Select(left.Length + i + 1, 0);
+                    richTextEditBox.SelectedText = "\t";
+                }
+                else if (i + 1 < middle.Length && middle[i + 1] == '\t')
+                {
+                    // Only lines that begin with a tab lose one, while the selection arithmetic
+                    // below assumes every line lost one.
+                    richTextEditBox.Select(left.Length + i + 1, 1);
+                    richTextEditBox.SelectedText = "";
+                }
             }
-            else
-            {
-                // Only lines that begin with a tab lose one, while the selection arithmetic below
-                // assumes every line lost one.
-                middled = middle.Replace("\n\t", "\n");
-            }
-            richTextEditBox.Text = left + middled + right;
+            richTextEditBox.TextChanged += richTextBox1_TextChanged;
+            richTextBox1_TextChanged(richTextEditBox, EventArgs.Empty);
             string[] midl = middle.Split('\n');
             if (indent)
             {

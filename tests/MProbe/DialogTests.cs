@@ -549,6 +549,15 @@ namespace Tests
             Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells[1].Value == brick && ((string)r.Cells[3].Value).Contains("Brick"));
             call(w, "UnsavedMatrixButton_Click", null, EventArgs.Empty);
             Assert.Equal(3, grid.Rows.Cast<DataGridViewRow>().Count(r => (string)r.Cells[0].Value == "Walls" && (string)r.Cells[4].Value == "False"));
+            // keynotes are assigned only to the rows of the assembly codes, not to the rows of
+            // another analysis, some of whose cells are empty
+            call(w, "button1_Click", null, EventArgs.Empty);
+            List<object> children = grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value).ToList();
+            call(w, "AssignKeynotes_Click", null, EventArgs.Empty);
+            Assert.Equal(children, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value));
+            call(w, "AssemblyCodeButton_Click", null, EventArgs.Empty);
+            call(w, "AssignKeynotes_Click", null, EventArgs.Empty);
+            Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells[1].Value == brick && ((string)r.Cells[2].Value).StartsWith("04 21 13.A1"));
         }
 
         [Fact]
@@ -617,6 +626,88 @@ namespace Tests
                 }, press("OK"));
             }
             Assert.True(g.Formulas.ContainsKey("Twice"));
+        }
+
+        [Fact]
+        public void ParagraphEditorKeysAndIndentsWorkWithTheCaretAnywhere()
+        {
+            Group g = groupWithMatrices();
+            g.findMatrix("Paragraph").rtfParaTemplate = "";
+            using (ParagraphEditor p = new ParagraphEditor(g, g.findMatrix("Paragraph"), w.theBuilding) { mainWindow = w })
+            {
+                p.Show();
+                RichTextBox box = ctl<RichTextBox>(p, "richTextEditBox");
+                Action<Keys> key = k => call(p, "richTextBox1_KeyDown", box, new KeyEventArgs(k));
+                // the new paragraph's first number leaves nothing to undo or redo
+                Assert.Equal(".1\t", box.Text);
+                Assert.False(get<ToolStripButton>(p, "toolStripUndoButton").Enabled);
+                key(Keys.Control | Keys.Z);
+                key(Keys.Control | Keys.Y);
+                box.Rtf = @"{\rtf1\ansi\pard .1\tab {\b Bold}\par .2\tab more}";
+                // the caret at the end of a text without a final newline; the bold stays
+                box.Select(box.TextLength, 0);
+                call(p, "toolStripIndentButton_Click", null, EventArgs.Empty);
+                Assert.Equal(".1\tBold\n\t.2\tmore", box.Text);
+                box.Select(3, 4);
+                Assert.True(box.SelectionFont.Bold);
+                box.Select(box.TextLength, 0);
+                call(p, "toolStripUnIndentButton_Click", null, EventArgs.Empty);
+                Assert.Equal(".1\tBold\n.2\tmore", box.Text);
+                // a single line, then a double-click, with the caret at the end
+                box.Text = ".1\tx";
+                box.Select(box.TextLength, 0);
+                call(p, "toolStripIndentButton_Click", null, EventArgs.Empty);
+                Assert.Equal(".1\tx", box.Text);
+                call(p, "richTextEditBox_DoubleClick", box, EventArgs.Empty);
+                // Enter at the start of a first line of ordinary text
+                box.Text = "Intro";
+                box.Select(0, 0);
+                key(Keys.Return);
+                Assert.EndsWith(".1\tIntro", box.Text);
+            }
+        }
+
+        [Fact]
+        public void RtfFileComesInALineForEachLine()
+        {
+            Group g = groupWithMatrices();
+            string file = Path.Combine(Path.GetTempPath(), "lines.rtf");
+            File.WriteAllText(file, @"{\rtf1\ansi\pard 2.1 A\par .1 B\par\par .2 C\par}");
+            List<string> lines = null;
+            using (ParagraphEditor p = new ParagraphEditor(g, g.findMatrix("Paragraph"), w.theBuilding) { mainWindow = w })
+            {
+                // Mono lays out the text of a shown box only, which Windows does for a hidden one too
+                p.Show();
+                ctl<RichTextBox>(p, "WorkingRichTextBox").Visible = true;
+                get<OpenFileDialog>(p, "openFileDialog1").InitialDirectory = Path.GetDirectoryName(file);
+                answer(() => call(p, "toolStripGetTextButton_Click", null, EventArgs.Empty), f =>
+                {
+                    f.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = file;
+                    f.Controls.OfType<Button>().First(b => b.Text.Contains("Open")).PerformClick();
+                }, f =>
+                {
+                    lines = ctl<ListBox>(f, "sectionText").Items.Cast<string>().ToList();
+                    click(f, "button2");
+                });
+            }
+            File.Delete(file);
+            Assert.Equal(new[] { "2.1 A", ".1 B", "", ".2 C", "" }, lines);
+        }
+
+        [Fact]
+        public void MenusOpenOnAGridHeaderAndAnEmptyGroupTree()
+        {
+            checkCategory("Wall");
+            DataGridView grid = selectionGrid();
+            grid.ClearSelection();
+            grid.Rows[0].Cells[0].Selected = true;
+            System.Drawing.Rectangle r = grid.GetColumnDisplayRectangle(0, false);
+            Cursor.Position = grid.PointToScreen(new System.Drawing.Point(r.X + r.Width / 2, 2));
+            call(w, "selectionDataGridContextMenuStrip_Opening", null, new System.ComponentModel.CancelEventArgs());
+            Assert.True(grid.Rows[0].Cells[0].Selected);
+            Assert.Equal(0, groupTree().Nodes.Count);
+            call(w, "GroupTreeViewMenuStrip_Opening", null, new System.ComponentModel.CancelEventArgs());
+            Assert.False(get<ToolStripMenuItem>(w, "GroupTreeMenuEdit").Enabled);
         }
 
         [Fact]

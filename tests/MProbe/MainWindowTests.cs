@@ -362,6 +362,25 @@ namespace Tests
         }
 
         [Fact]
+        public void ObjectsViewOfAWindowHiddenAfterThePropertiesTabListsTheGroups()
+        {
+            open();
+            Group g = new Group(w.theBuilding, "Walls");
+            foreach (TypeElement t in w.theBuilding.findCategoryByIfcName("IfcWallType").typesList)
+            {
+                g.addTypeElement(t);
+                t.belongsToGroup = g.name;
+            }
+            w.theBuilding.groupList.Add(g.name, g);
+            control<TabControl>("tabControl1").SelectedTab = control<TabPage>("tabProperties");
+            call(w, "tabProperties_Enter", null, EventArgs.Empty);
+            mp.show(code, false);
+            string file = Path.Combine(Path.GetDirectoryName(package), "objects.html");
+            mp.htmlView(code, file, 1);
+            Assert.Contains("Basic Wall:Interior - 138mm Partition", File.ReadAllText(file));
+        }
+
+        [Fact]
         public void UpdateModelListsConflictsAndAppliesChoices()
         {
             open();
@@ -549,6 +568,26 @@ namespace Tests
                 TreeView materials = control<TreeView>("materialsTreeView");
                 Assert.NotNull(materials.Nodes["Revit masonry"]);
                 Assert.Null(materials.Nodes["Masonry"]);
+            }
+            finally
+            {
+                File.Delete(special);
+            }
+        }
+
+        [Fact]
+        public void UniFormatAssignmentKeepsAListOfKeys()
+        {
+            string special = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Model Probe Data Files", "Revit_UniformatClassificationswithMap.txt");
+            File.WriteAllText(special, "B2010\tB2010,B2020\t04 21 13.A1\tbrick\tExterior Walls\t3\n");
+            try
+            {
+                open();
+                w.theBuilding.optionMasterFormat = false;
+                w.theBuilding.optionMappingScope = 2;
+                mp.autoAssignSections(code, 0, 0);
+                TypeElement brick = w.theBuilding.findCategoryByIfcName("IfcWallType").typesList.First(t => t.name == "Basic Wall:Exterior - Brick on CMU");
+                Assert.Equal("B2010,B2020", brick.getProperty("Keynote").getValue());
             }
             finally
             {
