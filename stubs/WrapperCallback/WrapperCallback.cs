@@ -34,7 +34,8 @@ namespace MProbe
             return true;
         }
 
-        // hMem is an HGLOBAL holding an ANSI string; it is read here
+        // hMem is an HGLOBAL holding an ANSI string; it is read here, and a placed one is freed, as
+        // the system frees the handles it takes over
         public static IntPtr SetClipboardData(uint uFormat, IntPtr hMem)
         {
             if (pending == null) return IntPtr.Zero;
@@ -42,6 +43,7 @@ namespace MProbe
             if (uFormat == CF_TEXT)
             {
                 pending.SetData(DataFormats.Text, text);
+                Marshal.FreeHGlobal(hMem);
                 return hMem;
             }
             foreach (KeyValuePair<string, uint> f in formats)
@@ -49,6 +51,7 @@ namespace MProbe
                 if (f.Value == uFormat)
                 {
                     pending.SetData(f.Key, text);
+                    Marshal.FreeHGlobal(hMem);
                     return hMem;
                 }
             }
