@@ -30,7 +30,7 @@ namespace PostInstall
         public override void Install(IDictionary stateSaver)
         {
             base.Install(stateSaver);
-            string[] sversions = ArchiCADVerions();
+            string[] sversions = ArchiCADVersions();
             // Failing in Install makes the installer roll back before Commit runs.
             if(sversions.Length == 0)
             {
@@ -42,7 +42,7 @@ namespace PostInstall
         public override void Commit(IDictionary savedState)
         {
             base.Commit(savedState);
-            string[] sversions = ArchiCADVerions();
+            string[] sversions = ArchiCADVersions();
             if(sversions.Length == 0)
             {
                 throw new InstallException("ArchiCAD 64 is not installed on this computer [commit]");
@@ -104,7 +104,7 @@ namespace PostInstall
             current.Close();
         }
 
-        private string[] ArchiCADVerions()
+        private string[] ArchiCADVersions()
         {
             RegistryKey current = getCurrentUserRegistry();
             RegistryKey gs = current.OpenSubKey(@"Software\GRAPHISOFT\ArchiCAD-64");
@@ -169,7 +169,7 @@ namespace PostInstall
         public override void Uninstall(IDictionary savedState)
         {
             base.Uninstall(savedState);
-            string[] sversions = ArchiCADVerions();
+            string[] sversions = ArchiCADVersions();
             // With ArchiCAD already removed there is nothing left to find, and the add-on itself
             // still uninstalls.
             if(sversions.Length == 0)
