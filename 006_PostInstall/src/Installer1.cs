@@ -75,7 +75,7 @@ namespace PostInstall
                             Directory.CreateDirectory(addin);
                         }
                         // Copy Add-On into Add-On Manager's Actual Path
-                        string targetdir = (string)Context.Parameters["TargetDir"];
+                        string targetdir = Context.Parameters["TargetDir"];
                         Copyall(targetdir, addin, k.Value + ".apx");
 
                         // Copy the language files into the Add-On destination folder
@@ -83,7 +83,7 @@ namespace PostInstall
                         CopyDir(targetdir, addin, "FR");
                             
                         // Copy the custom rules file into the IFC Rules Folder
-                        string favfolder = (string)Context.Parameters["FavoritesFolder"];
+                        string favfolder = Context.Parameters["FavoritesFolder"];
                         if (favfolder.IndexOf("Favorites") > 0)
                         {
                             // To get Graphisoft folder, need to index of "Favorites" so select string before it and add Graphisoft. 
@@ -130,8 +130,7 @@ namespace PostInstall
             string userName = Environment.GetEnvironmentVariable("USERNAME");
             var account = new System.Security.Principal.NTAccount(userName);
             var sid = (SecurityIdentifier)account.Translate(typeof(SecurityIdentifier));
-            string SidString = sid.ToString();
-            return Registry.Users.OpenSubKey(SidString);
+            return Registry.Users.OpenSubKey(sid.ToString());
         }
         private void CopyDir(string targetdir, string mydir, string subdir)
         {
@@ -202,7 +201,7 @@ namespace PostInstall
                             }
                         }
                         // Remove the custom rules file from the IFC Rules Folder
-                        string favfolder = (string)Context.Parameters["FavoritesFolder"];
+                        string favfolder = Context.Parameters["FavoritesFolder"];
                         if (favfolder.IndexOf("Favorites") > 0)
                         {
                             favfolder = favfolder.Substring(0, favfolder.IndexOf("Favorites")) + "Graphisoft";
