@@ -147,14 +147,14 @@ namespace PostInstall
         {
             // Existing files are deleted first because File.Copy without overwrite throws on an
             // existing target. A missing source folder throws DirectoryNotFoundException.
-            foreach (string dir in Directory.GetFiles(targetdir, pat))
+            foreach (string source in Directory.GetFiles(targetdir, pat))
             {
-                string dest = Path.Combine(mydir, Path.GetFileName(dir));
+                string dest = Path.Combine(mydir, Path.GetFileName(source));
                 if (File.Exists(dest))
                 {
                     File.Delete(dest);
                 }                                                
-                File.Copy(dir, dest);                
+                File.Copy(source, dest);                
             }
         }
 
