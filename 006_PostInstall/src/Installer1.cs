@@ -207,11 +207,11 @@ namespace PostInstall
                             favfolder = favfolder.Substring(0, favfolder.IndexOf("Favorites")) + "Graphisoft";
                         }
                         string graphisoftdir = favfolder + @"\IFC Rules " + sCADver.Substring(12, 10);
-                        string ITIdir = Path.Combine(graphisoftdir, "CalveTia.xml");
+                        string rulesFile = Path.Combine(graphisoftdir, "CalveTia.xml");
                         // Only the rules file is removed; the IFC Rules folder stays.
-                        if (File.Exists(ITIdir))
+                        if (File.Exists(rulesFile))
                         {
-                            File.Delete(ITIdir);
+                            File.Delete(rulesFile);
                         }
                     }
                 }
