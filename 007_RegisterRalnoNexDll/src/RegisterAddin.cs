@@ -62,7 +62,7 @@ namespace RegisterRalnoNexDll
                 // An existing manifest is overwritten.
                 using (System.IO.StreamWriter file = new System.IO.StreamWriter(mainPath + "\\" + version + "\\RalnoNex.addin"))
                 {
-                    foreach (string line in thefile)
+                    foreach (string line in manifestLines)
                     {
                         string acwrap = line;
                         // Only a '%' after the first character is replaced; in the template, '%'
@@ -123,7 +123,7 @@ namespace RegisterRalnoNexDll
         /// <summary>
         /// Content of registration file
         /// </summary>
-        private static string[] thefile = new string[] {	"<?xml version=\"1.0\" encoding=\"utf-8\"?>",
+        private static string[] manifestLines = new string[] {	"<?xml version=\"1.0\" encoding=\"utf-8\"?>",
 														"<RevitAddIns>",
 														"  <AddIn Type=\"Application\">",
 														"    <Name>RalnoNexAddPanel</Name>",
