@@ -64,15 +64,15 @@ namespace RegisterRalnoNexDll
                 {
                     foreach (string line in manifestLines)
                     {
-                        string acwrap = line;
+                        string filled = line;
                         // Only a '%' after the first character is replaced; in the template, '%'
                         // never starts a line.
-                        while (acwrap.IndexOf('%') > 0)
-                            acwrap = acwrap.Substring(0, acwrap.IndexOf('%')) + thepath + acwrap.Substring(acwrap.IndexOf('%') + 1);
+                        while (filled.IndexOf('%') > 0)
+                            filled = filled.Substring(0, filled.IndexOf('%')) + thepath + filled.Substring(filled.IndexOf('%') + 1);
                         // An empty appendix just removes '@', giving RalnoNex.dll.
-                        while (acwrap.IndexOf('@') > 0)
-                            acwrap = acwrap.Substring(0, acwrap.IndexOf('@')) + appendix + acwrap.Substring(acwrap.IndexOf('@') + 1);
-                        file.WriteLine(acwrap);
+                        while (filled.IndexOf('@') > 0)
+                            filled = filled.Substring(0, filled.IndexOf('@')) + appendix + filled.Substring(filled.IndexOf('@') + 1);
+                        file.WriteLine(filled);
                     }
                 }
             }
