@@ -56,7 +56,7 @@ namespace RegisterRalnoNexDll
             // skipped.
             if (System.IO.Directory.Exists(mainPath + "\\" + version))
             {
-                string thepath = Context.Parameters["target"].ToString();
+                string thepath = Context.Parameters["target"];
                 // Keeps the directory part of "target", e.g. "C:\A\B\x.dll" becomes "C:\A\B".
                 thepath = thepath.Substring(0, thepath.LastIndexOf('\\'));
                 // An existing manifest is overwritten.
