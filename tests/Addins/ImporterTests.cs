@@ -73,7 +73,7 @@ namespace Tests.Addins
             return row.SubItems[6].Text;
         }
 
-        void ImportJob(string addin)
+        void ImportChangeFile(string addin)
         {
             using (Form f = Open(addin, "30\tComments\t\tChecked by QA", "30\tWidth\t200\t250", "31\tPanels\t1\t2"))
             {
@@ -93,15 +93,15 @@ namespace Tests.Addins
         }
 
         [Fact]
-        public void J1_ImportsChangeFileThroughImportForm()
+        public void ImportsChangeFileThroughImportForm()
         {
-            ImportJob("001");
+            ImportChangeFile("001");
         }
 
         [Fact]
-        public void J2_ImportsChangeFileThroughImportForm15()
+        public void ImportsChangeFileThroughImportForm15()
         {
-            ImportJob("002");
+            ImportChangeFile("002");
         }
 
         [Theory]
