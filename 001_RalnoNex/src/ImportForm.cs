@@ -172,15 +172,15 @@ namespace RalnoNex
         private void ImportForm_Resize(object sender, EventArgs e)
         {
             int totalWidth = 0;
-            foreach (ColumnHeader li in theMatrix.Columns ) totalWidth += li.Width;
+            foreach (ColumnHeader ch in theMatrix.Columns ) totalWidth += ch.Width;
             int rt = 0;
-            foreach (ColumnHeader li in theMatrix.Columns)
+            foreach (ColumnHeader ch in theMatrix.Columns)
             {
                 // Truncation can make the sum of the widths fall slightly short of the list width
                 // after each resize.
-                int w = li.Width * theMatrix.Width / totalWidth;
+                int w = ch.Width * theMatrix.Width / totalWidth;
                 rt += w;
-                li.Width = w;
+                ch.Width = w;
             }
             // Center the button.
             applyButton.Left = (theMatrix.Width - applyButton.Width) / 2;
