@@ -200,7 +200,7 @@ namespace RalnoNex
                 String line;
                 while ((line = sr.ReadLine()) != null)
                 {
-                    String[] pieces = line.Split((char)9);
+                    String[] pieces = line.Split('\t');
                     if (pieces.Length == 4)
                     {
                         // Try to parse the element id.
