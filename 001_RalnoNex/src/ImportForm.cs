@@ -356,8 +356,7 @@ namespace RalnoNex
                     // Negative ids have no element to name, so the number itself is shown.
                     if (id.IntegerValue >= 0)
                     {
-                        Element x = theDoc.GetElement(id);
-                        val = x.Name;
+                        val = theDoc.GetElement(id).Name;
                     }
                     else val = id.IntegerValue.ToString();
                     break;
