@@ -478,7 +478,7 @@ namespace ValvoLia
             // assembly.
             String pathbase = loc.LocalPath;
 
-            // remove the "AddIn15.dll" part
+            // remove the "RalnoNex15.dll" part
 
             pathbase = pathbase.Remove(pathbase.LastIndexOf('\\'));
 
