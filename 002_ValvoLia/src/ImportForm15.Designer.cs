@@ -167,7 +167,7 @@ namespace ValvoLia
             this.Controls.Add(this.theMatrix);
             this.Name = "ImportForm15";
             this.Text = "ImportForm15";
-            this.ResizeEnd += new System.EventHandler(this.ImportForm_Resize);
+            this.ResizeEnd += new System.EventHandler(this.ImportForm15_ResizeEnd);
             this.ResumeLayout(false);
 
         }

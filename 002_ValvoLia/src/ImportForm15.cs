@@ -189,7 +189,7 @@ namespace ValvoLia
             }
         }
 
-        private void ImportForm_Resize(object sender, EventArgs e)
+        private void ImportForm15_ResizeEnd(object sender, EventArgs e)
         {
             int orig = 0;
             foreach (ColumnHeader ch in theMatrix.Columns)
