@@ -755,8 +755,8 @@ namespace MProbe
 							// instead of 6, so the final branch is drawn differently from the ones
 							// above it.
 							string flag1 = m == categoryList.Count ? "4" : "2";
-							string borgon = "<span style=\"color:" + property.htmlcolor(c.getCategoryColor(true)) + "\">";
-							sw.WriteLine("<a id = \"xx" + n.ToString() +"\" style=\"text-decoration: none\" href=\"javascript:toggleDiv('x" + n.ToString() +"'," + flag1 + ",0,0);\"/>" + timg("x" + n.ToString(), flag1, "0", "0") + "</a> " + borgon + htmlText(c.getDisplayText(language)) + "</span><br>");
+							string colorSpan = "<span style=\"color:" + property.htmlcolor(c.getCategoryColor(true)) + "\">";
+							sw.WriteLine("<a id = \"xx" + n.ToString() +"\" style=\"text-decoration: none\" href=\"javascript:toggleDiv('x" + n.ToString() +"'," + flag1 + ",0,0);\"/>" + timg("x" + n.ToString(), flag1, "0", "0") + "</a> " + colorSpan + htmlText(c.getDisplayText(language)) + "</span><br>");
 							sw.WriteLine("<div class=\"collapsable\" id=x" + n.ToString() +">");
 							n++;
 
@@ -770,8 +770,8 @@ namespace MProbe
 								string flag3 = j == c.typesList.Count ? "4" : "2" ;
 								if (t.propertylist.Count > 0)
 								{
-									borgon = "<span style=\"color:" + property.htmlcolor(t.getTypeElementColor(true)) + "\">";
-									sw.WriteLine("<a id = \"xx" + n.ToString() +"\" style=\"text-decoration: none\" href=\"javascript:toggleDiv('x" + n.ToString() +"', " + flag2 + "," + flag3 + ",0);\">" + timg("x" + n.ToString(), flag2, flag3, "0") +"</a> " + borgon + htmlText(t.name) + "</span><br>");
+									colorSpan = "<span style=\"color:" + property.htmlcolor(t.getTypeElementColor(true)) + "\">";
+									sw.WriteLine("<a id = \"xx" + n.ToString() +"\" style=\"text-decoration: none\" href=\"javascript:toggleDiv('x" + n.ToString() +"', " + flag2 + "," + flag3 + ",0);\">" + timg("x" + n.ToString(), flag2, flag3, "0") +"</a> " + colorSpan + htmlText(t.name) + "</span><br>");
 									sw.WriteLine("<div class=\"collapsable\" id=x" + n.ToString() +">");
 									n++;
 									int o= 0;
@@ -785,8 +785,8 @@ namespace MProbe
 										string flag6 = o == t.propertylist.Count ? "7" : "8";
 
 										sw.WriteLine("<div id=x" + n.ToString() +">");
-										borgon = "<span style=\"color:" + property.htmlcolor(p.Value.getColor()) + "\">";
-										sw.WriteLine("<a id = \"xx" + n.ToString() +"\" style=\"text-decoration: none\">" + timg("x" + n.ToString(), flag4, flag5, flag6) +"<a/> " + borgon + htmlText(p.Key) +"  =  " + htmlText(p.Value.value) + "</span><br>");
+										colorSpan = "<span style=\"color:" + property.htmlcolor(p.Value.getColor()) + "\">";
+										sw.WriteLine("<a id = \"xx" + n.ToString() +"\" style=\"text-decoration: none\">" + timg("x" + n.ToString(), flag4, flag5, flag6) +"<a/> " + colorSpan + htmlText(p.Key) +"  =  " + htmlText(p.Value.value) + "</span><br>");
 										sw.WriteLine("</div>");
 										n++;
 									}
@@ -975,9 +975,9 @@ public Category FindCategory(string displayText)
 				m++;
 
 				string flag1 = m == nodes.Count ? "4" : "2";
-				string borgon = "<span style=\"color:" + property.htmlcolor(t.ForeColor) + "\">";
+				string colorSpan = "<span style=\"color:" + property.htmlcolor(t.ForeColor) + "\">";
 				string iconlist = makeIconList(outerIcons, int.Parse(flag1));
-				sw.WriteLine("<a id = \"xx" + n.ToString() +"\" style=\"text-decoration: none\" href=\"javascript:toggleDiv('x" + n.ToString() +"'," + iconlist + ");\"/>" + tximg("x" + n.ToString(), iconlist) + "</a> " + borgon + htmlText(t.Text) + "</span><br>");
+				sw.WriteLine("<a id = \"xx" + n.ToString() +"\" style=\"text-decoration: none\" href=\"javascript:toggleDiv('x" + n.ToString() +"'," + iconlist + ");\"/>" + tximg("x" + n.ToString(), iconlist) + "</a> " + colorSpan + htmlText(t.Text) + "</span><br>");
 				sw.WriteLine("<div class=\"collapsable\" id=x" + n.ToString() +">");
 				n++;
 
@@ -1020,8 +1020,8 @@ public Category FindCategory(string displayText)
 				string flag2 = makeIconList(outerIcons, j == teList.Count ? 4 : 2);
 				if (t.propertylist.Count > 0)
 				{
-					string borgon = "<span style=\"color:" + property.htmlcolor(t.getTypeElementColor(true)) + "\">";
-					sw.WriteLine("<a id = \"xx" + n.ToString() +"\" style=\"text-decoration: none\" href=\"javascript:toggleDiv('x" + n.ToString() +"', " + flag2 + ");\">" + tximg("x" + n.ToString(), flag2) +"</a> " + borgon + htmlText(t.name) + "</span><br>");
+					string colorSpan = "<span style=\"color:" + property.htmlcolor(t.getTypeElementColor(true)) + "\">";
+					sw.WriteLine("<a id = \"xx" + n.ToString() +"\" style=\"text-decoration: none\" href=\"javascript:toggleDiv('x" + n.ToString() +"', " + flag2 + ");\">" + tximg("x" + n.ToString(), flag2) +"</a> " + colorSpan + htmlText(t.name) + "</span><br>");
 					sw.WriteLine("<div class=\"collapsable\" id=x" + n.ToString() +">");
 					n++;
 					int l= 0;
@@ -1036,8 +1036,8 @@ public Category FindCategory(string displayText)
 						flag2 = makeIconList(outerIcons, l == t.propertylist.Count ? 7 : 8);
 
 						sw.WriteLine("<div id=x" + n.ToString() +">");
-						borgon = "<span style=\"color:" + property.htmlcolor(p.Value.getColor()) + "\">";
-						sw.WriteLine("<a id = \"xx" + n.ToString() +"\" style=\"text-decoration: none\">" + tximg("x" + n.ToString(), flag2) +"<a/> " + borgon + htmlText(p.Key) +"  =  " + htmlText(p.Value.value) + "</span><br>");
+						colorSpan = "<span style=\"color:" + property.htmlcolor(p.Value.getColor()) + "\">";
+						sw.WriteLine("<a id = \"xx" + n.ToString() +"\" style=\"text-decoration: none\">" + tximg("x" + n.ToString(), flag2) +"<a/> " + colorSpan + htmlText(p.Key) +"  =  " + htmlText(p.Value.value) + "</span><br>");
 						sw.WriteLine("</div>");
 						n++;
 					}
