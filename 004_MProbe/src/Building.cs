@@ -659,26 +659,26 @@ namespace MProbe
 		{
 			using (FileStream fh = File.Create(filename))
 			{
-				string branching = filesDir;
-				branching = branching.Replace('\\','/');
+				string filesUrlPath = filesDir;
+				filesUrlPath = filesUrlPath.Replace('\\','/');
 
 
 				using (StreamWriter sw = new StreamWriter(fh))
 				{
 					sw.WriteLine("<html><head>");
-					sw.WriteLine("<script type=\"text/javascript\" src=\"file:///" + branching + "\\jquery.js\"></script>");
+					sw.WriteLine("<script type=\"text/javascript\" src=\"file:///" + filesUrlPath + "\\jquery.js\"></script>");
 					sw.WriteLine("<script type=\"text/javascript\">");
 
 
-					string img0 = "<img src=\"file:///" + branching + "/pnode.gif\" border=\"0\"/>";
-					string img1 = "<img src=\"file:///" + branching + "/mnode.gif\" border=\"0\"/>";
-					string img2 = "<img src=\"file:///" + branching + "/xnode.gif\" border=\"0\"/>";
-					string img3 = "<img src=\"file:///" + branching + "/vnode.gif\" border=\"0\"/>";
-					string img4 = "<img src=\"file:///" + branching + "/plnode.gif\" border=\"0\"/>";
-					string img5 = "<img src=\"file:///" + branching + "/mlnode.gif\" border=\"0\"/>";
-					string img6 = "<img src=\"file:///" + branching + "/vlnode.gif\" border=\"0\"/>";
-					string img7 = "<img src=\"file:///" + branching + "/bnode.gif\" border=\"0\"/>";
-					string img8 = "<img src=\"file:///" + branching + "/building.png\" border=\"0\"/>";
+					string img0 = "<img src=\"file:///" + filesUrlPath + "/pnode.gif\" border=\"0\"/>";
+					string img1 = "<img src=\"file:///" + filesUrlPath + "/mnode.gif\" border=\"0\"/>";
+					string img2 = "<img src=\"file:///" + filesUrlPath + "/xnode.gif\" border=\"0\"/>";
+					string img3 = "<img src=\"file:///" + filesUrlPath + "/vnode.gif\" border=\"0\"/>";
+					string img4 = "<img src=\"file:///" + filesUrlPath + "/plnode.gif\" border=\"0\"/>";
+					string img5 = "<img src=\"file:///" + filesUrlPath + "/mlnode.gif\" border=\"0\"/>";
+					string img6 = "<img src=\"file:///" + filesUrlPath + "/vlnode.gif\" border=\"0\"/>";
+					string img7 = "<img src=\"file:///" + filesUrlPath + "/bnode.gif\" border=\"0\"/>";
+					string img8 = "<img src=\"file:///" + filesUrlPath + "/building.png\" border=\"0\"/>";
 
 					sw.WriteLine("function toggleDiv(divId, icon1, icon2, icon3)");
 					sw.WriteLine("{");
@@ -823,10 +823,10 @@ namespace MProbe
 		/// </summary>
 		private string timg( string n, string i1, string i2, string i3)
 		{
-			string branching = filesDir;
-			branching = branching.Replace('\\','/');
+			string filesUrlPath = filesDir;
+			filesUrlPath = filesUrlPath.Replace('\\','/');
 
-			return "<img src=\"file:///" + branching + "/bnode.gif\" border=\"0\" onload=\"setimg('" + n
+			return "<img src=\"file:///" + filesUrlPath + "/bnode.gif\" border=\"0\" onload=\"setimg('" + n
 				+ "'," + i1 + "," + i2 + "," + i3 +");\"/>";
 		}
 // finds the category the an element belongs to
@@ -859,25 +859,25 @@ public Category FindCategory(string displayText)
 		{
 			using (FileStream fh = File.Create(fn))
 			{
-				string branching = filesDir;
-				branching = branching.Replace('\\','/');
+				string filesUrlPath = filesDir;
+				filesUrlPath = filesUrlPath.Replace('\\','/');
 
 				using (StreamWriter sw = new StreamWriter(fh))
 				{
 					sw.WriteLine("<html><head>");
-					sw.WriteLine("<script type=\"text/javascript\" src=\"file:///" + branching + "\\jquery.js\"></script>");
+					sw.WriteLine("<script type=\"text/javascript\" src=\"file:///" + filesUrlPath + "\\jquery.js\"></script>");
 					sw.WriteLine("<script type=\"text/javascript\">");
 
 
-					string img0 = "<img src=\"file:///" + branching + "/pnode.gif\" border=\"0\"/>";
-					string img1 = "<img src=\"file:///" + branching + "/mnode.gif\" border=\"0\"/>";
-					string img2 = "<img src=\"file:///" + branching + "/xnode.gif\" border=\"0\"/>";
-					string img3 = "<img src=\"file:///" + branching + "/vnode.gif\" border=\"0\"/>";
-					string img4 = "<img src=\"file:///" + branching + "/plnode.gif\" border=\"0\"/>";
-					string img5 = "<img src=\"file:///" + branching + "/mlnode.gif\" border=\"0\"/>";
-					string img6 = "<img src=\"file:///" + branching + "/vlnode.gif\" border=\"0\"/>";
-					string img7 = "<img src=\"file:///" + branching + "/bnode.gif\" border=\"0\"/>";
-					string img8 = "<img src=\"file:///" + branching + "/building.png\" border=\"0\"/>";
+					string img0 = "<img src=\"file:///" + filesUrlPath + "/pnode.gif\" border=\"0\"/>";
+					string img1 = "<img src=\"file:///" + filesUrlPath + "/mnode.gif\" border=\"0\"/>";
+					string img2 = "<img src=\"file:///" + filesUrlPath + "/xnode.gif\" border=\"0\"/>";
+					string img3 = "<img src=\"file:///" + filesUrlPath + "/vnode.gif\" border=\"0\"/>";
+					string img4 = "<img src=\"file:///" + filesUrlPath + "/plnode.gif\" border=\"0\"/>";
+					string img5 = "<img src=\"file:///" + filesUrlPath + "/mlnode.gif\" border=\"0\"/>";
+					string img6 = "<img src=\"file:///" + filesUrlPath + "/vlnode.gif\" border=\"0\"/>";
+					string img7 = "<img src=\"file:///" + filesUrlPath + "/bnode.gif\" border=\"0\"/>";
+					string img8 = "<img src=\"file:///" + filesUrlPath + "/building.png\" border=\"0\"/>";
 
 					sw.WriteLine("function toggleDiv(divId, icon1, icon2, icon3, icon4, icon5)");
 					sw.WriteLine("{");
@@ -1084,10 +1084,10 @@ public Category FindCategory(string displayText)
 		}
 		private string tximg( string n, string icons)
 		{
-			string branching = filesDir;
-			branching = branching.Replace('\\','/');
+			string filesUrlPath = filesDir;
+			filesUrlPath = filesUrlPath.Replace('\\','/');
 
-			return "<img src=\"file:///" + branching + "/bnode.gif\" border=\"0\" onload=\"setimg('" + n
+			return "<img src=\"file:///" + filesUrlPath + "/bnode.gif\" border=\"0\" onload=\"setimg('" + n
 				+ "'," + icons + ");\"/>";
 		}
 
