@@ -967,7 +967,7 @@ public Category FindCategory(string displayText)
 		/// is pushed before recursing and popped afterwards, so on return it has its old length
 		/// again.
 		/// </summary>
-		private void writeHTMLNodes(StreamWriter sw, TreeNodeCollection nodes, List<int> outerIcons, ref int n, int teflag)
+		private void writeHTMLNodes(StreamWriter sw, TreeNodeCollection nodes, List<int> outerIcons, ref int n, int depth)
 		{
 			int m = 0;
 			foreach(TreeNode t in nodes)
@@ -984,13 +984,13 @@ public Category FindCategory(string displayText)
 				outerIcons.Add(m == nodes.Count ? 10 : 6);
 				if (t.Nodes.Count > 0)
 				{
-					writeHTMLNodes(sw,t.Nodes, outerIcons, ref n, teflag);
+					writeHTMLNodes(sw,t.Nodes, outerIcons, ref n, depth);
 				}
 				else 
 				{
-					// With teflag 5 the leaf's Tag must hold a List<TypeElement>; otherwise the
+					// With depth 5 the leaf's Tag must hold a List<TypeElement>; otherwise the
 					// leaf's parent Tag must hold a Group. Any other Tag type throws on the cast.
-					if (teflag == 5)
+					if (depth == 5)
 					{
 					// material ... typeElements are in the tag
 						WriteHTMLmaterialTypes(sw,(List<TypeElement>)t.Tag, outerIcons, ref n);
