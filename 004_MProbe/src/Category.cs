@@ -177,9 +177,7 @@ namespace MProbe
             foreach (TypeElement t in typesList)
                 if (b.Creator == Building.modelCreator.Revit)
                 {
-                    string test = t.name;
-                    string test2 = te.name;
-                    if (test == test2)
+                    if (t.name == te.name)
                     {
                         t.mergeTypeElement(te);
                         return;
@@ -374,7 +372,7 @@ namespace MProbe
                     {
                         if (bldg.optionsTraceUpdateGuids)
                         {
-                            BRIVIRENLogger.log(BRIVIRENLogger.logLevels.TRACE, "New GUID:     " + mydisplayText["*"] + " " + myIfcName + " " + te.elements[i].globalID.ToString());
+                            BRIVIRENLogger.log(BRIVIRENLogger.logLevels.TRACE, "New GUID:     " + mydisplayText["*"] + " " + myIfcName + " " + te.elements[i].globalID);
                         }
                     }
                 }
@@ -385,7 +383,7 @@ namespace MProbe
             removedTypes = new List<string>();
             foreach (KeyValuePair<string, TypeElement> i in dict)
             {
-                TypeElement deleted = (TypeElement)i.Value;
+                TypeElement deleted = i.Value;
                 removedTypes.Add(deleted.name);
                 if (bldg.optionsTraceUpdateGuids)
                 {
