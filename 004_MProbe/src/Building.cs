@@ -1414,20 +1414,20 @@ public Category FindCategory(string displayText)
 			string cnig = "";
 			foreach ( Category cat in categoryList)
 			{
-				string e2 = "";
+				string ungroupedTypes = "";
 				foreach( TypeElement t  in cat.typesList)
 				{
 					// An empty belongsToGroup marks a type as ungrouped; a category is listed only
 					// when it has at least one such type.
 					if ( t.belongsToGroup.Length == 0)
 					{
-						e2 += "<li>" + htmlText(t.name) + "</li>\n";
+						ungroupedTypes += "<li>" + htmlText(t.name) + "</li>\n";
 					}
 				}
-				if ( e2.Length > 0)
+				if ( ungroupedTypes.Length > 0)
 				{
 					cnig += "<li>" + htmlText(cat.getDisplayText(language)) + "</li>\n";
-					cnig += "<ul>" + e2 + "</ul>\n";
+					cnig += "<ul>" + ungroupedTypes + "</ul>\n";
 				}
 			}
 			html += h1 + BRIVIRENLogger.getString("statusUngroupHeader") + h2;

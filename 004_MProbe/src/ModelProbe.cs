@@ -275,7 +275,7 @@ namespace MProbe
                 // add XML-encoded string of building object as info file..
 
 
-                Building atemp = new Building(Path.GetFileName(filename), Path.GetDirectoryName(Application.ExecutablePath) + "\\Model Probe Data Files", 0);
+                Building newBuilding = new Building(Path.GetFileName(filename), Path.GetDirectoryName(Application.ExecutablePath) + "\\Model Probe Data Files", 0);
 
                 XmlSerializer writer = new XmlSerializer(typeof(Building));
                 MemoryStream xStream = new MemoryStream();
@@ -283,7 +283,7 @@ namespace MProbe
                 {
                     // A serialization failure is only logged; the zip is still written, with an
                     // empty or partial info entry.
-                    writer.Serialize(xStream, atemp);
+                    writer.Serialize(xStream, newBuilding);
                 }
                 catch (Exception e)
                 {
