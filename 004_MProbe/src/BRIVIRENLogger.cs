@@ -39,7 +39,7 @@ namespace MProbe
                 if (fi.Exists && fi.Length > threshold)
                 {
                     string fileName = Path.ChangeExtension(logFileName,"tmp");
-                    using (StreamReader baseStream = new StreamReader(logFileName))
+                    using (StreamReader logReader = new StreamReader(logFileName))
                     {
                         long start = 0;
 
@@ -48,7 +48,7 @@ namespace MProbe
                         // a whole entry.
                         while (start < cutback)
                         {
-                            line = baseStream.ReadLine();
+                            line = logReader.ReadLine();
                             start += line.Length + 1;
                         }
 
@@ -59,11 +59,11 @@ namespace MProbe
 
                         // The temporary file is closed here, and the reader when the outer block
                         // ends, before the original file is deleted and replaced.
-                        using (StreamWriter baseStreamWriter = new StreamWriter(fileName))
+                        using (StreamWriter trimmedWriter = new StreamWriter(fileName))
                         {
-                            while ((line = baseStream.ReadLine()) != null)
+                            while ((line = logReader.ReadLine()) != null)
                             {
-                                baseStreamWriter.WriteLine(line);
+                                trimmedWriter.WriteLine(line);
                             }
                         }
                     }
@@ -87,11 +87,11 @@ namespace MProbe
         public static void log(logLevels level, String message)
         {
             setLogFileName();
-            using (StreamWriter baseStream = File.AppendText(logFileName))
+            using (StreamWriter logWriter = File.AppendText(logFileName))
             {
                 // Each entry ends with a break tag because the log is viewed as HTML. One line is
                 // appended per call.
-                baseStream.WriteLine(DateTime.Now.ToString() + " " + level.ToString() + ": " + message + "<br>");
+                logWriter.WriteLine(DateTime.Now.ToString() + " " + level.ToString() + ": " + message + "<br>");
                 Count++;
             }
         }
