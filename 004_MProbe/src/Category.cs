@@ -483,7 +483,7 @@ namespace MProbe
         /// </summary>
         public Color getCategoryColor(bool checkChildren)
         {
-            Color ret = property.stateColors[0];
+            Color ret = property.stateColors[(int)property.propertyState.unchanged];
             foreach (TypeElement te in typesList)
             {
                 foreach (KeyValuePair<string, property> kvp in te.propertylist)
