@@ -6,7 +6,6 @@ using System.Data.SQLite;
 using System.Windows.Forms;
 
 using MProbe;
-using NMS_File = ModelProbeSA;
 namespace ModelProbeSA
 {
     /// <summary>
@@ -34,7 +33,7 @@ namespace ModelProbeSA
         private int m_nmsVer = 1401; //default to version 14.1
         public int nmsVer { get { return m_nmsVer; } }
 
-        public SortedDictionary<string, NMS_File.Section> sections = new SortedDictionary<string, NMS_File.Section>();
+        public SortedDictionary<string, Section> sections = new SortedDictionary<string, Section>();
 
         public Project()
         {
@@ -84,9 +83,9 @@ namespace ModelProbeSA
 
             while (dataReader.Read())
             {
-                NMS_File.Section s;
+                Section s;
 
-                s = new NMS_File.Section(Convert.ToInt32(dataReader["projid"]),
+                s = new Section(Convert.ToInt32(dataReader["projid"]),
                 dataReader["number"] as string,
                 dataReader["title"] as string,
                 dataReader["includedin"] as string,
@@ -123,11 +122,11 @@ namespace ModelProbeSA
             command.ExecuteNonQuery();
         }
 
-        public NMS_File.Section findSection(string number)
+        public Section findSection(string number)
         {
             // Both the key check and the lookup use the compressed number, so either form finds it.
-            if (sections.ContainsKey(NMS_File.Section.compressNumber(number)))
-                return sections[NMS_File.Section.compressNumber(number)];
+            if (sections.ContainsKey(Section.compressNumber(number)))
+                return sections[Section.compressNumber(number)];
             return null;
         }
 
@@ -135,12 +134,12 @@ namespace ModelProbeSA
         {
             // An existing section with the same compressed number makes this a no-op, and nothing
             // is written to the database.
-            if (sections.ContainsKey(NMS_File.Section.compressNumber(number)))
+            if (sections.ContainsKey(Section.compressNumber(number)))
                 return;
 
             // The final true argument and the connection are passed so the section can store
             // itself; it is keyed by the number it reports.
-            NMS_File.Section s = new NMS_File.Section(this.m_id, number, title, belongsTo, fileName, stype, theDB, true);
+            Section s = new Section(this.m_id, number, title, belongsTo, fileName, stype, theDB, true);
             sections.Add(s.number, s);
 
         }
