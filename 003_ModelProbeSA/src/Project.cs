@@ -27,9 +27,6 @@ namespace ModelProbeSA
             get { return m_id; }
             set { m_id = value; }
         }
-        /// <summary>
-        /// 1401 stands for version 14.1, as the existing comment says.
-        /// </summary>
         private int m_nmsVer = 1401; //default to version 14.1
         public int nmsVer { get { return m_nmsVer; } }
 
