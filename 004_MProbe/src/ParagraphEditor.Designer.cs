@@ -77,9 +77,9 @@ namespace MProbe
             resources.ApplyResources(this.richTextEditBox, "richTextEditBox");
             this.richTextEditBox.Name = "richTextEditBox";
             this.richTextEditBox.SelectionChanged += new System.EventHandler(this.richTextEditBox_SelectionChanged);
-            this.richTextEditBox.TextChanged += new System.EventHandler(this.richTextBox1_TextChanged);
+            this.richTextEditBox.TextChanged += new System.EventHandler(this.richTextEditBox_TextChanged);
             this.richTextEditBox.DoubleClick += new System.EventHandler(this.richTextEditBox_DoubleClick);
-            this.richTextEditBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.richTextBox1_KeyDown);
+            this.richTextEditBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.richTextEditBox_KeyDown);
             // 
             // cancelButton
             // 

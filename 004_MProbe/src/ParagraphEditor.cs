@@ -119,7 +119,7 @@ namespace MProbe
         /// Runs on every edit. It reapplies each paragraph's hanging indent from its count of
         /// leading tabs, refreshes the preview, then records an undo snapshot.
         /// </summary>
-        private void richTextBox1_TextChanged(object sender, EventArgs e)
+        private void richTextEditBox_TextChanged(object sender, EventArgs e)
         {
             int saveStart = richTextEditBox.SelectionStart;
             int saveLeng = richTextEditBox.SelectionLength;
@@ -173,7 +173,7 @@ namespace MProbe
             return theMatrix.getFormattedPara(patternText, theGroup);
         }
 
-        private void richTextBox1_KeyDown(object sender, KeyEventArgs e)
+        private void richTextEditBox_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.Control)
             {
@@ -289,7 +289,7 @@ namespace MProbe
 
         private void debugcheckBox_CheckedChanged(object sender, EventArgs e)
         {
-            richTextBox1_TextChanged(sender, e);
+            richTextEditBox_TextChanged(sender, e);
         }
 
         private void toolStripBoldButton_Click(object sender, EventArgs e)
@@ -592,7 +592,7 @@ namespace MProbe
             ATE.ShowDialog();
             ATE.Dispose();
             // A formula edit can change the rendered result, so the preview is rebuilt.
-            richTextBox1_TextChanged(sender, e); // Just in case the name changed, the rtf did, too.
+            richTextEditBox_TextChanged(sender, e); // Just in case the name changed, the rtf did, too.
         }
 
         private void removeFormulaProperty_Click(object sender, EventArgs e)
@@ -622,7 +622,7 @@ namespace MProbe
                 // restore it.
                 theGroup.Formulas.Remove(fname.Substring(1));
                 fieldsListBox.Items.Remove(fieldsListBox.SelectedItem);
-                richTextBox1_TextChanged(sender, e);
+                richTextEditBox_TextChanged(sender, e);
             }
         }
 
@@ -843,7 +843,7 @@ namespace MProbe
             // The tabs are put in or taken out in place, from the last newline of middle back, so
             // the text and its formatting stay as they are everywhere else. The text-changed
             // handler runs once, after the last one.
-            richTextEditBox.TextChanged -= richTextBox1_TextChanged;
+            richTextEditBox.TextChanged -= richTextEditBox_TextChanged;
             for (int i = middle.Length - 1; i >= 0; i--)
             {
                 if (middle[i] != '\n') continue;
@@ -863,8 +863,8 @@ namespace MProbe
                     richTextEditBox.SelectedText = "";
                 }
             }
-            richTextEditBox.TextChanged += richTextBox1_TextChanged;
-            richTextBox1_TextChanged(richTextEditBox, EventArgs.Empty);
+            richTextEditBox.TextChanged += richTextEditBox_TextChanged;
+            richTextEditBox_TextChanged(richTextEditBox, EventArgs.Empty);
             string[] midl = middle.Split('\n');
             if (indent)
             {

@@ -637,7 +637,7 @@ namespace Tests
             {
                 p.Show();
                 RichTextBox box = ctl<RichTextBox>(p, "richTextEditBox");
-                Action<Keys> key = k => call(p, "richTextBox1_KeyDown", box, new KeyEventArgs(k));
+                Action<Keys> key = k => call(p, "richTextEditBox_KeyDown", box, new KeyEventArgs(k));
                 // the new paragraph's first number leaves nothing to undo or redo
                 Assert.Equal(".1\t", box.Text);
                 Assert.False(get<ToolStripButton>(p, "toolStripUndoButton").Enabled);
