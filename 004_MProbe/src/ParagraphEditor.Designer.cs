@@ -38,7 +38,7 @@ namespace MProbe
             this.toolStripCutButton = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripUndoButton = new System.Windows.Forms.ToolStripButton();
-            this.toolStripRedoButton2 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripRedoButton = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripIndentButton = new System.Windows.Forms.ToolStripButton();
             this.toolStripUnIndentButton = new System.Windows.Forms.ToolStripButton();
@@ -103,7 +103,7 @@ namespace MProbe
             this.toolStripCutButton,
             this.toolStripSeparator1,
             this.toolStripUndoButton,
-            this.toolStripRedoButton2,
+            this.toolStripRedoButton,
             this.toolStripSeparator3,
             this.toolStripIndentButton,
             this.toolStripUnIndentButton,
@@ -149,12 +149,12 @@ namespace MProbe
             this.toolStripUndoButton.Name = "toolStripUndoButton";
             this.toolStripUndoButton.Click += new System.EventHandler(this.toolStripUndoButton_Click);
             // 
-            // toolStripRedoButton2
+            // toolStripRedoButton
             // 
-            this.toolStripRedoButton2.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            resources.ApplyResources(this.toolStripRedoButton2, "toolStripRedoButton2");
-            this.toolStripRedoButton2.Name = "toolStripRedoButton2";
-            this.toolStripRedoButton2.Click += new System.EventHandler(this.toolStripRedoButton2_Click);
+            this.toolStripRedoButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            resources.ApplyResources(this.toolStripRedoButton, "toolStripRedoButton");
+            this.toolStripRedoButton.Name = "toolStripRedoButton";
+            this.toolStripRedoButton.Click += new System.EventHandler(this.toolStripRedoButton_Click);
             // 
             // toolStripSeparator3
             // 
@@ -409,7 +409,7 @@ namespace MProbe
         private System.Windows.Forms.ToolStripButton toolStripGetTextButton;
         private System.Windows.Forms.OpenFileDialog openFileDialog1;
         private System.Windows.Forms.ToolStripButton toolStripUndoButton;
-        private System.Windows.Forms.ToolStripButton toolStripRedoButton2;
+        private System.Windows.Forms.ToolStripButton toolStripRedoButton;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
         private System.Windows.Forms.ToolStripButton toolStripIndentButton;
         private System.Windows.Forms.ToolStripButton toolStripUnIndentButton;

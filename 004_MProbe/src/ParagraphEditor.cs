@@ -52,7 +52,7 @@ namespace MProbe
                     ((ToolStripButton)paragraphEditorToolStrip.Items[i]).ImageIndex = imageIndex++;
                 }
             }
-            toolStripRedoButton2.Enabled = false;
+            toolStripRedoButton.Enabled = false;
             toolStripUndoButton.Enabled = false;
 
             if (theMatrix.rtfParaTemplate.Length > 0)
@@ -162,7 +162,7 @@ namespace MProbe
                 // pushes nothing.
                 if (lastText != "\v") undostack.Push(lastText);
                 redostack.Clear();
-                toolStripRedoButton2.Enabled = false;
+                toolStripRedoButton.Enabled = false;
                 toolStripUndoButton.Enabled = (undostack.Count > 0);
                 lastText = richTextEditBox.Rtf;
             }
@@ -202,7 +202,7 @@ namespace MProbe
                     e.SuppressKeyPress = true;
                     break;
                 case Keys.Y:
-                    if (toolStripRedoButton2.Enabled) toolStripRedoButton2_Click(sender, null);
+                    if (toolStripRedoButton.Enabled) toolStripRedoButton_Click(sender, null);
                     e.Handled = true;
                     e.SuppressKeyPress = true;
                     break;
@@ -894,18 +894,18 @@ namespace MProbe
             richTextEditBox.Rtf = undostack.Pop();
             lastText = richTextEditBox.Rtf;
             toolStripUndoButton.Enabled = (undostack.Count > 0);
-            toolStripRedoButton2.Enabled = true;
+            toolStripRedoButton.Enabled = true;
             undoAction = false;
         }
 
-        private void toolStripRedoButton2_Click(object sender, EventArgs e)
+        private void toolStripRedoButton_Click(object sender, EventArgs e)
         {
             undoAction = true;
             undostack.Push(lastText);
             richTextEditBox.Rtf = redostack.Pop();
             lastText = richTextEditBox.Rtf;
             toolStripUndoButton.Enabled = true;
-            toolStripRedoButton2.Enabled = (redostack.Count > 0);
+            toolStripRedoButton.Enabled = (redostack.Count > 0);
             undoAction = false;
         }
     }
