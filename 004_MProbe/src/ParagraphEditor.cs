@@ -570,27 +570,27 @@ namespace MProbe
             int suffix = 0;
             string newname = BRIVIRENLogger.getString("forumlaNewName");
             while (theGroup.Formulas.ContainsKey(newname + suffix.ToString())) suffix++; 
-            FormulaPropertyEditor ATE = new FormulaPropertyEditor(theGroup, theMatrix, theBuilding, newname + suffix.ToString(), "")
+            FormulaPropertyEditor editor = new FormulaPropertyEditor(theGroup, theMatrix, theBuilding, newname + suffix.ToString(), "")
             {
                 mainWindow = mainWindow
             };
-            if (ATE.ShowDialog() == DialogResult.OK)
+            if (editor.ShowDialog() == DialogResult.OK)
             {
-                string fname = '=' + ATE.getName();
+                string fname = '=' + editor.getName();
                 fieldsListBox.Items.Add(fname);
             }
-            ATE.Dispose();
+            editor.Dispose();
         }
 
         private void editFormulaProperty_Click(object sender, EventArgs e)
         {
             string fname = fieldsListBox.SelectedItem.ToString().Substring(1); // remove the = to find the formula.
-            FormulaPropertyEditor ATE = new FormulaPropertyEditor(theGroup, theMatrix, theBuilding, fname, theGroup.Formulas[fname])
+            FormulaPropertyEditor editor = new FormulaPropertyEditor(theGroup, theMatrix, theBuilding, fname, theGroup.Formulas[fname])
             {
                 mainWindow = mainWindow
             };
-            ATE.ShowDialog();
-            ATE.Dispose();
+            editor.ShowDialog();
+            editor.Dispose();
             // A formula edit can change the rendered result, so the preview is rebuilt.
             richTextEditBox_TextChanged(sender, e); // Just in case the name changed, the rtf did, too.
         }

@@ -85,14 +85,14 @@ namespace MProbe
             int suffix = 0;
             string newname = BRIVIRENLogger.getString("forumlaNewName");
             while (theGroup.Formulas.ContainsKey(newname + suffix.ToString())) suffix++;
-            FormulaPropertyEditor ATE = new FormulaPropertyEditor(theGroup, theMatrix, theBuilding, newname + suffix.ToString(), "")
+            FormulaPropertyEditor editor = new FormulaPropertyEditor(theGroup, theMatrix, theBuilding, newname + suffix.ToString(), "")
             {
                 mainWindow = mainWindow
             };
-            if (ATE.ShowDialog() == DialogResult.OK)
+            if (editor.ShowDialog() == DialogResult.OK)
             {
                 // A formula made here is shown in this table.
-                string fname = '=' + ATE.getName();
+                string fname = '=' + editor.getName();
                 theMatrix.Omitted[fname] = false;
                 filling = true;
                 columnsCheckedListBox.Items.Add(fname, true);
@@ -101,18 +101,18 @@ namespace MProbe
                 filling = false;
                 showTable();
             }
-            ATE.Dispose();
+            editor.Dispose();
         }
 
         private void editFormulaProperty_Click(object sender, EventArgs e)
         {
             string fname = columnsCheckedListBox.SelectedItem.ToString().Substring(1); // remove the = to find the formula.
-            FormulaPropertyEditor ATE = new FormulaPropertyEditor(theGroup, theMatrix, theBuilding, fname, theGroup.Formulas[fname])
+            FormulaPropertyEditor editor = new FormulaPropertyEditor(theGroup, theMatrix, theBuilding, fname, theGroup.Formulas[fname])
             {
                 mainWindow = mainWindow
             };
-            ATE.ShowDialog();
-            ATE.Dispose();
+            editor.ShowDialog();
+            editor.Dispose();
             showTable();
         }
 
