@@ -38,8 +38,8 @@ namespace MProbe
             this.checkBoxAssignByType = new System.Windows.Forms.CheckBox();
             this.checkBoxOverwrite = new System.Windows.Forms.CheckBox();
             this.checkBoxSuggest = new System.Windows.Forms.CheckBox();
-            this.button1 = new System.Windows.Forms.Button();
-            this.button2 = new System.Windows.Forms.Button();
+            this.OKButton = new System.Windows.Forms.Button();
+            this.cancelButton = new System.Windows.Forms.Button();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
             this.radioButtonResidential = new System.Windows.Forms.RadioButton();
             this.radioButtonCommercial = new System.Windows.Forms.RadioButton();
@@ -108,20 +108,20 @@ namespace MProbe
             this.checkBoxSuggest.Name = "checkBoxSuggest";
             this.checkBoxSuggest.UseVisualStyleBackColor = true;
             // 
-            // button1
+            // OKButton
             // 
-            resources.ApplyResources(this.button1, "button1");
-            this.button1.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.button1.Name = "button1";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            resources.ApplyResources(this.OKButton, "OKButton");
+            this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.OKButton.Name = "OKButton";
+            this.OKButton.UseVisualStyleBackColor = true;
+            this.OKButton.Click += new System.EventHandler(this.OKButton_Click);
             // 
-            // button2
+            // cancelButton
             // 
-            resources.ApplyResources(this.button2, "button2");
-            this.button2.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.button2.Name = "button2";
-            this.button2.UseVisualStyleBackColor = true;
+            resources.ApplyResources(this.cancelButton, "cancelButton");
+            this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.cancelButton.Name = "cancelButton";
+            this.cancelButton.UseVisualStyleBackColor = true;
             // 
             // groupBox2
             // 
@@ -158,8 +158,8 @@ namespace MProbe
             this.ControlBox = false;
             this.Controls.Add(this.checkBoxAssignSubComponents);
             this.Controls.Add(this.groupBox2);
-            this.Controls.Add(this.button2);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.cancelButton);
+            this.Controls.Add(this.OKButton);
             this.Controls.Add(this.checkBoxSuggest);
             this.Controls.Add(this.checkBoxOverwrite);
             this.Controls.Add(this.checkBoxAssignByType);
@@ -190,8 +190,8 @@ namespace MProbe
         private System.Windows.Forms.CheckBox checkBoxAssignByType;
         private System.Windows.Forms.CheckBox checkBoxOverwrite;
         private System.Windows.Forms.CheckBox checkBoxSuggest;
-        private System.Windows.Forms.Button button1;
-        private System.Windows.Forms.Button button2;
+        private System.Windows.Forms.Button OKButton;
+        private System.Windows.Forms.Button cancelButton;
         private System.Windows.Forms.GroupBox groupBox2;
         private System.Windows.Forms.RadioButton radioButtonResidential;
         private System.Windows.Forms.RadioButton radioButtonCommercial;

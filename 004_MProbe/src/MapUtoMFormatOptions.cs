@@ -45,7 +45,7 @@ namespace MProbe
         /// Options are written back only on OK; Cancel leaves the building unchanged. Scope is
         /// saved as 0, 1 or 2.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void OKButton_Click(object sender, EventArgs e)
         {
             if (radioButtonNone.Checked) bldg.optionMappingScope = 0;
             else if (radioButtonUnassigned.Checked) bldg.optionMappingScope = 1;

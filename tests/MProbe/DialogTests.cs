@@ -333,7 +333,7 @@ namespace Tests
                 ctl<RadioButton>(f, "radioButtonUnassigned").Checked = true;
                 ctl<CheckBox>(f, "checkBoxAssignGroups").Checked = true;
                 ctl<CheckBox>(f, "checkBoxSuggest").Checked = true;
-                click(f, "button1");
+                click(f, "OKButton");
             });
             Assert.Equal(1, w.theBuilding.optionMappingScope);
             Group g = w.theBuilding.groupList.Values.First(x => x.getTypeElementList().Any(t => t.name == brick));
