@@ -29,7 +29,7 @@ namespace MProbe
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(BRIVIRENViewer));
             this.sectionText = new System.Windows.Forms.ListBox();
             this.OKbutton = new System.Windows.Forms.Button();
-            this.button2 = new System.Windows.Forms.Button();
+            this.cancelButton = new System.Windows.Forms.Button();
             this.findTextBox = new System.Windows.Forms.TextBox();
             this.findButton = new System.Windows.Forms.Button();
             this.parentCheckBox = new System.Windows.Forms.CheckBox();
@@ -50,12 +50,12 @@ namespace MProbe
             this.OKbutton.UseVisualStyleBackColor = true;
             this.OKbutton.Click += new System.EventHandler(this.OKbutton_Click);
             // 
-            // button2
+            // cancelButton
             // 
-            resources.ApplyResources(this.button2, "button2");
-            this.button2.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.button2.Name = "button2";
-            this.button2.UseVisualStyleBackColor = true;
+            resources.ApplyResources(this.cancelButton, "cancelButton");
+            this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.cancelButton.Name = "cancelButton";
+            this.cancelButton.UseVisualStyleBackColor = true;
             // 
             // findTextBox
             // 
@@ -86,7 +86,7 @@ namespace MProbe
             this.Controls.Add(this.parentCheckBox);
             this.Controls.Add(this.findButton);
             this.Controls.Add(this.findTextBox);
-            this.Controls.Add(this.button2);
+            this.Controls.Add(this.cancelButton);
             this.Controls.Add(this.OKbutton);
             this.Controls.Add(this.sectionText);
             this.Name = "BRIVIRENViewer";
@@ -101,7 +101,7 @@ namespace MProbe
 
         private System.Windows.Forms.ListBox sectionText;
         private System.Windows.Forms.Button OKbutton;
-        private System.Windows.Forms.Button button2;
+        private System.Windows.Forms.Button cancelButton;
         private System.Windows.Forms.TextBox findTextBox;
         private System.Windows.Forms.Button findButton;
         private System.Windows.Forms.CheckBox parentCheckBox;

@@ -687,7 +687,7 @@ namespace Tests
                 }, f =>
                 {
                     lines = ctl<ListBox>(f, "sectionText").Items.Cast<string>().ToList();
-                    click(f, "button2");
+                    click(f, "cancelButton");
                 });
             }
             File.Delete(file);
