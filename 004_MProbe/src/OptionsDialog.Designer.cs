@@ -35,7 +35,7 @@ namespace MProbe
             this.checkboxAutoSaveModel = new System.Windows.Forms.CheckBox();
             this.FilterGroupsCheckBox = new System.Windows.Forms.CheckBox();
             this.commonPropertiescheckBox = new System.Windows.Forms.CheckBox();
-            this.mulitElementcheckBox = new System.Windows.Forms.CheckBox();
+            this.multiElementcheckBox = new System.Windows.Forms.CheckBox();
             this.ElementSelectionTab = new System.Windows.Forms.TabPage();
             this.DisplayMaterialsViewOnly = new System.Windows.Forms.CheckBox();
             this.DisplayMaterials = new System.Windows.Forms.CheckBox();
@@ -70,7 +70,7 @@ namespace MProbe
             this.GeneralTab.Controls.Add(this.checkboxAutoSaveModel);
             this.GeneralTab.Controls.Add(this.FilterGroupsCheckBox);
             this.GeneralTab.Controls.Add(this.commonPropertiescheckBox);
-            this.GeneralTab.Controls.Add(this.mulitElementcheckBox);
+            this.GeneralTab.Controls.Add(this.multiElementcheckBox);
             resources.ApplyResources(this.GeneralTab, "GeneralTab");
             this.GeneralTab.Name = "GeneralTab";
             this.GeneralTab.UseVisualStyleBackColor = true;
@@ -93,11 +93,11 @@ namespace MProbe
             this.commonPropertiescheckBox.Name = "commonPropertiescheckBox";
             this.commonPropertiescheckBox.UseVisualStyleBackColor = true;
             // 
-            // mulitElementcheckBox
+            // multiElementcheckBox
             // 
-            resources.ApplyResources(this.mulitElementcheckBox, "mulitElementcheckBox");
-            this.mulitElementcheckBox.Name = "mulitElementcheckBox";
-            this.mulitElementcheckBox.UseVisualStyleBackColor = true;
+            resources.ApplyResources(this.multiElementcheckBox, "multiElementcheckBox");
+            this.multiElementcheckBox.Name = "multiElementcheckBox";
+            this.multiElementcheckBox.UseVisualStyleBackColor = true;
             // 
             // ElementSelectionTab
             // 
@@ -190,7 +190,7 @@ namespace MProbe
         private System.Windows.Forms.TabControl OptionsSections;
         private System.Windows.Forms.TabPage GeneralTab;
         private System.Windows.Forms.CheckBox commonPropertiescheckBox;
-        private System.Windows.Forms.CheckBox mulitElementcheckBox;
+        private System.Windows.Forms.CheckBox multiElementcheckBox;
         private System.Windows.Forms.TabPage ElementSelectionTab;
         private System.Windows.Forms.Button OKButton;
         private System.Windows.Forms.Button cancelButton;

@@ -20,7 +20,7 @@ namespace MProbe
             this.theBuilding = aBuilding;
 
             InitializeComponent();
-            this.mulitElementcheckBox.Checked = theBuilding.optionMultiElement;
+            this.multiElementcheckBox.Checked = theBuilding.optionMultiElement;
             this.commonPropertiescheckBox.Checked = theBuilding.optionCommonPropertiesOnly;
             this.FilterGroupsCheckBox.Checked = theBuilding.optionFilterGroups;
             this.DisplayKeyCode.Checked = theBuilding.optionDisplayKeyCode;
@@ -39,7 +39,7 @@ namespace MProbe
         {
             this.theBuilding.displayRefreshNeeded =
                 (theBuilding.optionFilterGroups != FilterGroupsCheckBox.Checked ||
-                 theBuilding.optionMultiElement != mulitElementcheckBox.Checked ||
+                 theBuilding.optionMultiElement != multiElementcheckBox.Checked ||
                  theBuilding.optionDisplayKeyCode != DisplayKeyCode.Checked ||
                  theBuilding.optionDisplayAssemblyCode != DisplayAssemblyCode.Checked ||
                  theBuilding.optionDisplayOmniCode != DisplayOmniCode.Checked ||
@@ -47,7 +47,7 @@ namespace MProbe
                  theBuilding.optionDisplayMaterials != DisplayMaterials.Checked ||
                  theBuilding.optionDisplayMaterialOnlyInView != DisplayMaterialsViewOnly.Checked);
 
-            this.theBuilding.optionMultiElement = this.mulitElementcheckBox.Checked;
+            this.theBuilding.optionMultiElement = this.multiElementcheckBox.Checked;
             this.theBuilding.optionCommonPropertiesOnly = this.commonPropertiescheckBox.Checked;
             this.theBuilding.optionFilterGroups = this.FilterGroupsCheckBox.Checked;
             this.theBuilding.optionDisplayKeyCode = this.DisplayKeyCode.Checked;

@@ -717,7 +717,7 @@ namespace Tests
             {
                 answer(() => d.ShowDialog(), f =>
                 {
-                    CheckBox multi = ctl<CheckBox>(f, "mulitElementcheckBox");
+                    CheckBox multi = ctl<CheckBox>(f, "multiElementcheckBox");
                     multi.Checked = !multi.Checked;
                     click(f, "OKButton");
                 });
