@@ -629,7 +629,7 @@ namespace MProbe
         private void toolStripGetTextButton_Click(object sender, EventArgs e)
         {
             string tlines = "";
-            int cwd = 0;
+            int textPointer = 0;
             string chs = "";
             bool fromCallback = false;
 
@@ -648,9 +648,9 @@ namespace MProbe
 
             if (! ModelProbe.isStandAlone && WrapperCallback.callbackAreCallbacksActive())
             {
-                WrapperCallback.callbackGetSectionText(theBuilding.getCodenum(), chs, ref cwd);
+                WrapperCallback.callbackGetSectionText(theBuilding.getCodenum(), chs, ref textPointer);
                 // A zero pointer from the host means no text came back, so nothing is imported.
-                if (cwd != 0) tlines = BRIVIRENLogger.StringFromPointer(cwd);
+                if (textPointer != 0) tlines = BRIVIRENLogger.StringFromPointer(textPointer);
                 fromCallback = true;
             }
             else
