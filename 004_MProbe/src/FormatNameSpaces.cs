@@ -1,4 +1,4 @@
-// MProbeMainWindow.4.cs names these namespaces in using directives; no code uses a type of them.
+// MProbeMainWindow.UpdateAndAnalysis.cs names these namespaces in using directives; no code uses a type of them.
 namespace MasterFormatNameSpace { }
 namespace UniFormatNameSpace { }
 namespace UniFormatCodeNameSpace { }
