@@ -208,7 +208,7 @@ namespace MProbe
         /// kind 1, and notes never. In standalone mode nothing is sent, yet every matrix is still
         /// marked saved.
         /// </summary>
-        private void toolStripMenuItem5_Click(object sender, EventArgs e)
+        private void toolStripMenuUpdateAll_Click(object sender, EventArgs e)
         {
             foreach (KeyValuePair<string, Group> groupkvp in theBuilding.groupList)
             {
@@ -533,7 +533,7 @@ namespace MProbe
             ElementsTreeView_VisibleChanged(sender, e);
         }
 
-        private void toolStripButton1_Click(object sender, EventArgs e)
+        private void editMatrixSectionNotesToolStripMenuItem_Click(object sender, EventArgs e)
         {
             saveCurrentMatrix();
         }
@@ -720,7 +720,7 @@ namespace MProbe
             }
         }
 
-        private void detailsToolStripMenuItem_Click_1(object sender, EventArgs e)
+        private void detailsToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // Only one cell allowed to be selected
 

@@ -481,7 +481,7 @@ namespace MProbe
             // 
             this.detailsToolStripMenuItem.Name = "detailsToolStripMenuItem";
             resources.ApplyResources(this.detailsToolStripMenuItem, "detailsToolStripMenuItem");
-            this.detailsToolStripMenuItem.Click += new System.EventHandler(this.detailsToolStripMenuItem_Click_1);
+            this.detailsToolStripMenuItem.Click += new System.EventHandler(this.detailsToolStripMenuItem_Click);
             // 
             // workingRichTextBox
             // 
@@ -799,7 +799,7 @@ namespace MProbe
             // 
             this.toolStripMenuUpdateAll.Name = "toolStripMenuUpdateAll";
             resources.ApplyResources(this.toolStripMenuUpdateAll, "toolStripMenuUpdateAll");
-            this.toolStripMenuUpdateAll.Click += new System.EventHandler(this.toolStripMenuItem5_Click);
+            this.toolStripMenuUpdateAll.Click += new System.EventHandler(this.toolStripMenuUpdateAll_Click);
             // 
             // toolStripMenuItem4
             // 
@@ -845,7 +845,7 @@ namespace MProbe
             // 
             this.editMatrixSectionNotesToolStripMenuItem.Name = "editMatrixSectionNotesToolStripMenuItem";
             resources.ApplyResources(this.editMatrixSectionNotesToolStripMenuItem, "editMatrixSectionNotesToolStripMenuItem");
-            this.editMatrixSectionNotesToolStripMenuItem.Click += new System.EventHandler(this.toolStripButton1_Click);
+            this.editMatrixSectionNotesToolStripMenuItem.Click += new System.EventHandler(this.editMatrixSectionNotesToolStripMenuItem_Click);
             // 
             // toolStripMenuItem2
             // 
@@ -1012,7 +1012,7 @@ namespace MProbe
             this.toolStripGenNotes.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             resources.ApplyResources(this.toolStripGenNotes, "toolStripGenNotes");
             this.toolStripGenNotes.Name = "toolStripGenNotes";
-            this.toolStripGenNotes.Click += new System.EventHandler(this.toolStripButton1_Click);
+            this.toolStripGenNotes.Click += new System.EventHandler(this.editMatrixSectionNotesToolStripMenuItem_Click);
             // 
             // toolStripSeparator3
             // 

@@ -908,7 +908,7 @@ namespace MProbe
 
         private void toolStripUpdateAllButton1_Click(object sender, EventArgs e)
         {
-            this.toolStripMenuItem5_Click(sender, e);
+            this.toolStripMenuUpdateAll_Click(sender, e);
         }
 
         private void toolStripHierarchyButton_Click(object sender, EventArgs e)

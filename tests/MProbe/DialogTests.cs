@@ -314,7 +314,7 @@ namespace Tests
             grid.ClearSelection();
             grid.Rows[row(brick)].Cells[column("Keynote")].Selected = true;
             string text = null, title = null;
-            answer(() => call(w, "detailsToolStripMenuItem_Click_1", null, EventArgs.Empty), f =>
+            answer(() => call(w, "detailsToolStripMenuItem_Click", null, EventArgs.Empty), f =>
             {
                 title = f.Text;
                 text = ctl<TextBox>(f, "propertiesTextBox").Text;
@@ -488,7 +488,7 @@ namespace Tests
         {
             ModelProbe.isStandAlone = false;
             Group g = groupWithMatrices();
-            call(w, "toolStripMenuItem5_Click", null, EventArgs.Empty);
+            call(w, "toolStripMenuUpdateAll_Click", null, EventArgs.Empty);
             Assert.Equal(new[] { "1|04 21 13|Paragraph", "0|04 21 13|Table" }, sent.Select(x => string.Join("|", x.Split('|').Take(3))).OrderByDescending(x => x));
             Assert.All(g.matrixList, m => Assert.True(m.saved));
             Assert.False(w.theBuilding.isdirty());
@@ -743,7 +743,7 @@ namespace Tests
             ListViewItem part = get<ListView>(w, "MatrixPropertiesCheckedListBox").Items.Cast<ListViewItem>().First(i => i.Group.Header.Trim().Length > 0);
             string column = name(part);
             part.Checked = true;
-            answer(() => call(w, "toolStripButton1_Click", null, EventArgs.Empty), f =>
+            answer(() => call(w, "editMatrixSectionNotesToolStripMenuItem_Click", null, EventArgs.Empty), f =>
             {
                 ctl<ComboBox>(f, "sectionListcomboBox").SelectedIndex = 0;
                 click(f, "OKButton");
