@@ -299,7 +299,7 @@ namespace MProbe
 
             try
             {
-                using (StreamReader sr = new StreamReader(CreatorModified(fileMatrialGroups)))
+                using (StreamReader sr = new StreamReader(CreatorModified(fileMaterialGroups)))
                 {
                     String line;
                     while ((line = sr.ReadLine()) != null)
@@ -315,7 +315,7 @@ namespace MProbe
             }
             catch (Exception ex)
             {
-                System.Windows.Forms.MessageBox.Show(BRIVIRENLogger.getString("mainwindow_missingfile", fileMatrialGroups, ex.ToString()));
+                System.Windows.Forms.MessageBox.Show(BRIVIRENLogger.getString("mainwindow_missingfile", fileMaterialGroups, ex.ToString()));
                 return;
             }
 
@@ -637,10 +637,10 @@ namespace MProbe
 
         private void groupBoxContextMenuStrip_Opening(object sender, CancelEventArgs e)
         {
-            renameGroupConextMenuItem.Enabled = deleteGroupContextMenuItem.Enabled = GroupsListBox.SelectedItems.Count > 0;
+            renameGroupContextMenuItem.Enabled = deleteGroupContextMenuItem.Enabled = GroupsListBox.SelectedItems.Count > 0;
         }
 
-        private void renameGroupConextMenuItem_Click(object sender, EventArgs e)
+        private void renameGroupContextMenuItem_Click(object sender, EventArgs e)
         {
             if (GroupsListBox.SelectedItems.Count > 0)
             {
@@ -840,7 +840,7 @@ namespace MProbe
             this.Width = 960;
         }
 
-        private void categeorySuggestionsListBox_SelectedIndexChanged(object sender, EventArgs e)
+        private void categorySuggestionsListBox_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Checks every element-list item tagged with the suggested category. Items that are
             // already checked stay checked.

@@ -258,7 +258,7 @@ namespace MProbe
         private void updateCategorySuggestions()
         {
             bool hierarchy = toolStripHierarchyButton.Checked;
-            categorySuggestionsListBox.SelectedIndexChanged -= new EventHandler(categeorySuggestionsListBox_SelectedIndexChanged);
+            categorySuggestionsListBox.SelectedIndexChanged -= new EventHandler(categorySuggestionsListBox_SelectedIndexChanged);
             categorySuggestions.Clear();
             foreach (ListViewItem item in ElementsListBox.Items)
             {
@@ -267,7 +267,7 @@ namespace MProbe
                     categorySuggestions.Add(new CategorySuggestion(c.ToString(), c));
             }
             categorySuggestionsListBox.ClearSelected();
-            categorySuggestionsListBox.SelectedIndexChanged += new EventHandler(categeorySuggestionsListBox_SelectedIndexChanged);
+            categorySuggestionsListBox.SelectedIndexChanged += new EventHandler(categorySuggestionsListBox_SelectedIndexChanged);
         }
 
         /// <summary>

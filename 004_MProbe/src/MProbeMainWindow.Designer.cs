@@ -35,7 +35,7 @@ namespace MProbe
             this.groupBoxContextMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.addGroupContextMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.deleteGroupContextMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.renameGroupConextMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.renameGroupContextMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.delGroupButton = new System.Windows.Forms.Button();
             this.AddGroupButton = new System.Windows.Forms.Button();
             this.label3 = new System.Windows.Forms.Label();
@@ -375,7 +375,7 @@ namespace MProbe
             this.groupBoxContextMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.addGroupContextMenuItem,
             this.deleteGroupContextMenuItem,
-            this.renameGroupConextMenuItem});
+            this.renameGroupContextMenuItem});
             this.groupBoxContextMenuStrip.Name = "groupBoxContextMenuStrip";
             resources.ApplyResources(this.groupBoxContextMenuStrip, "groupBoxContextMenuStrip");
             this.groupBoxContextMenuStrip.Opening += new System.ComponentModel.CancelEventHandler(this.groupBoxContextMenuStrip_Opening);
@@ -392,11 +392,11 @@ namespace MProbe
             resources.ApplyResources(this.deleteGroupContextMenuItem, "deleteGroupContextMenuItem");
             this.deleteGroupContextMenuItem.Click += new System.EventHandler(this.delGroupButton_Click);
             // 
-            // renameGroupConextMenuItem
+            // renameGroupContextMenuItem
             // 
-            this.renameGroupConextMenuItem.Name = "renameGroupConextMenuItem";
-            resources.ApplyResources(this.renameGroupConextMenuItem, "renameGroupConextMenuItem");
-            this.renameGroupConextMenuItem.Click += new System.EventHandler(this.renameGroupConextMenuItem_Click);
+            this.renameGroupContextMenuItem.Name = "renameGroupContextMenuItem";
+            resources.ApplyResources(this.renameGroupContextMenuItem, "renameGroupContextMenuItem");
+            this.renameGroupContextMenuItem.Click += new System.EventHandler(this.renameGroupContextMenuItem_Click);
             // 
             // delGroupButton
             // 
@@ -500,7 +500,7 @@ namespace MProbe
             resources.ApplyResources(this.categorySuggestionsListBox, "categorySuggestionsListBox");
             this.categorySuggestionsListBox.FormattingEnabled = true;
             this.categorySuggestionsListBox.Name = "categorySuggestionsListBox";
-            this.categorySuggestionsListBox.SelectedIndexChanged += new System.EventHandler(this.categeorySuggestionsListBox_SelectedIndexChanged);
+            this.categorySuggestionsListBox.SelectedIndexChanged += new System.EventHandler(this.categorySuggestionsListBox_SelectedIndexChanged);
             // 
             // label2
             // 
@@ -1319,7 +1319,7 @@ namespace MProbe
         private System.Windows.Forms.ContextMenuStrip groupBoxContextMenuStrip;
         private System.Windows.Forms.ToolStripMenuItem addGroupContextMenuItem;
         private System.Windows.Forms.ToolStripMenuItem deleteGroupContextMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem renameGroupConextMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem renameGroupContextMenuItem;
         private System.Windows.Forms.Button delGroupButton;
         private System.Windows.Forms.Button AddGroupButton;
         private System.Windows.Forms.Label label3;

@@ -168,7 +168,7 @@ namespace MProbe
         {
             if (prohibitedEditProperties.Count == 0)
             {
-                using (StreamReader sr = new StreamReader(CreatorModified(fileProhibitedproperties)))
+                using (StreamReader sr = new StreamReader(CreatorModified(fileProhibitedProperties)))
                 {
                     string s;
                     while ((s = sr.ReadLine()) != null)
@@ -294,7 +294,7 @@ namespace MProbe
                 col2 = findSelectionColumn(property2name);
                 theProperty = (property)SelectionDataGrid.Rows[toprow].Cells[col1].Tag;
                 addedProperty = (property)SelectionDataGrid.Rows[toprow].Cells[col2].Tag;
-                thePropertyEditor.setTreeByIndex(CreatorModified(fileOminClassTaxonomy), 0, 1, 2, theProperty.getValue());
+                thePropertyEditor.setTreeByIndex(CreatorModified(fileOmniClassTaxonomy), 0, 1, 2, theProperty.getValue());
                 if ((edres = thePropertyEditor.ShowDialog()) == DialogResult.OK)
                 {
                     propertyanswer = thePropertyEditor.getTreeKey();
@@ -795,7 +795,7 @@ namespace MProbe
                 }
             }
             if (theBuilding.optionAutoAssignGroups == true)
-                autoAssignGorupsByKeynote(fieldName, formatabbrev);
+                autoAssignGroupsByKeynote(fieldName, formatabbrev);
             if (theBuilding.optionsAutoAddSections == true)
                 suggestSectionsToMainline(fieldName, titlefield);
             if (theBuilding.displayRefreshNeeded)
@@ -815,7 +815,7 @@ namespace MProbe
                 lst[s] = lst[s].Trim();
         }
 
-        void autoAssignGorupsByKeynote(string fieldName, string formatabbrev)
+        void autoAssignGroupsByKeynote(string fieldName, string formatabbrev)
         {
             foreach (Category c in theBuilding.categoryList)
             {

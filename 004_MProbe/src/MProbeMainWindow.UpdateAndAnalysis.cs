@@ -33,9 +33,9 @@ namespace MProbe
 		static public string fileMasterFormat = "KeynoteMasterFormat2012.txt";
 		static public string fileUniFormat = "KeynoteUniFormat2010.txt";
 		static public string fileMaterialAbbreviations = "MaterialAbbreviations.txt";
-		static public string fileMatrialGroups = "MaterialGroups.txt";
-		static public string fileOminClassTaxonomy = "OmniClassTaxonomy.txt";
-		static public string fileProhibitedproperties = "ProhibitedEditProperties.txt";
+		static public string fileMaterialGroups = "MaterialGroups.txt";
+		static public string fileOmniClassTaxonomy = "OmniClassTaxonomy.txt";
+		static public string fileProhibitedProperties = "ProhibitedEditProperties.txt";
 		static public string fileUniformatMap = "UniformatClassificationswithMap.txt";
 		static public string fileUniFormatIndex = "UniFormatIndex.txt";
 		static public string fileKeyProperties = "KeyProperties.txt";

@@ -838,7 +838,7 @@ namespace MProbe
             exportTableToTableToolStripMenuItem.Enabled = exportTableToParagraphsToolStripMenuItem.Enabled;
         }
 
-        private void auotGroupElementsIntoSetsToolStripMenuItem_Click(object sender, EventArgs e)
+        private void autoGroupElementsIntoSetsToolStripMenuItem_Click(object sender, EventArgs e)
         {
             using (new BRIVIRENWaitCursor())
             {
