@@ -387,7 +387,7 @@ namespace MProbe
             SelectionDataGrid.Columns.Clear();
             SelectionDataGrid.Columns.Add("~Type", BRIVIRENLogger.getString("display_Type"));
             SelectionDataGrid.Columns.Add("~guid", "GUID");
-            SelectionDataGrid.Columns[componentCol].Visible = false;
+            SelectionDataGrid.Columns[guidCol].Visible = false;
             SelectionDataGrid.Columns.Add(BRIVIRENLogger.getString("display_Group"), BRIVIRENLogger.getString("display_Group"));
             foreach (ListViewItem item in PropertiesListBox.Items)
             {
@@ -407,7 +407,7 @@ namespace MProbe
                         tips += "\n\t" + child.getCategory().ToString() + ": " + child.name;
                     row.Cells[nameCol].ToolTipText = tips;
                 }
-                row.Cells[componentCol].Value = te.getAGuid();
+                row.Cells[guidCol].Value = te.getAGuid();
                 row.Cells[groupCol].Value = te.belongsToGroup;
                 for (int j = groupCol + 1; j < SelectionDataGrid.ColumnCount; j++)
                 {

@@ -341,7 +341,7 @@ namespace MProbe
                 if ((edres = thePropertyEditor.ShowDialog()) == DialogResult.OK)
                     propertyanswer = thePropertyEditor.getListValue();
             }
-            else if (col != nameCol && col != componentCol)
+            else if (col != nameCol && col != guidCol)
             {
                 col1 = col;
                 thePropertyEditor.setString(theProperty.getValue());

@@ -41,9 +41,9 @@ namespace MProbe
 		static public string fileKeyProperties = "KeyProperties.txt";
 		static public string fileHelp = "ModelProbe.chm";
 
-		// Categories in property mapping csv file
+		// Grid columns: the type name, the guid (hidden), and in the groups grid the group
 		private static int nameCol = 0;
-		private static int componentCol = 1;
+		private static int guidCol = 1;
 		private static int groupCol = 2;
 
 		static string filesDir = Path.GetDirectoryName(Application.ExecutablePath) + "\\" + "Model Probe Data Files";

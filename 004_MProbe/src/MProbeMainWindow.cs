@@ -435,8 +435,8 @@ namespace MProbe
                     }
                     // rename the first column in the dataset
                     MatrixDataGridView.Columns[nameCol].Name = BRIVIRENLogger.getString("display_Type");
-                    MatrixDataGridView.Columns[componentCol].Name = "~guid";
-                    MatrixDataGridView.Columns[componentCol].Visible = false;
+                    MatrixDataGridView.Columns[guidCol].Name = "~guid";
+                    MatrixDataGridView.Columns[guidCol].Visible = false;
                     for (int i = 0; i < MatrixPropertiesCheckedListBox.Items.Count; i++)
                     {
                         string g1 = MatrixPropertiesCheckedListBox.Items[i].Group.ToString().Trim();
@@ -618,7 +618,7 @@ namespace MProbe
                 while (rowIndex >= 0)
                 {
                     // Column 1 holds each row's guid, whether that column is shown or hidden.
-                    m.guids.Add((string)(dgvrr[rowIndex].Cells[1].Value));
+                    m.guids.Add((string)(dgvrr[rowIndex].Cells[guidCol].Value));
                     rowIndex = dgvrr.GetNextRow(rowIndex, DataGridViewElementStates.Visible);
                 }
 
@@ -786,7 +786,7 @@ namespace MProbe
                 int rowIndex = dgvrr.GetFirstRow(DataGridViewElementStates.Visible);
                 while (rowIndex >= 0)
                 {
-                    m.guids.Add((string)(dgvrr[rowIndex].Cells[1].Value));
+                    m.guids.Add((string)(dgvrr[rowIndex].Cells[guidCol].Value));
                     rowIndex = dgvrr.GetNextRow(rowIndex, DataGridViewElementStates.Visible);
                 }
 
