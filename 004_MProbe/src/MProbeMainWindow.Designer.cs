@@ -138,7 +138,7 @@ namespace MProbe
             this.tabAnalysis = new System.Windows.Forms.TabPage();
             this.MaterialsList = new System.Windows.Forms.Button();
             this.UnsavedMatrixButton = new System.Windows.Forms.Button();
-            this.button1 = new System.Windows.Forms.Button();
+            this.ChildrenButton = new System.Windows.Forms.Button();
             this.AssignKeynotes = new System.Windows.Forms.Button();
             this.AnalysisDataGrid = new System.Windows.Forms.DataGridView();
             this.AssemblyCodeButton = new System.Windows.Forms.Button();
@@ -1169,7 +1169,7 @@ namespace MProbe
             // 
             this.tabAnalysis.Controls.Add(this.MaterialsList);
             this.tabAnalysis.Controls.Add(this.UnsavedMatrixButton);
-            this.tabAnalysis.Controls.Add(this.button1);
+            this.tabAnalysis.Controls.Add(this.ChildrenButton);
             this.tabAnalysis.Controls.Add(this.AssignKeynotes);
             this.tabAnalysis.Controls.Add(this.AnalysisDataGrid);
             this.tabAnalysis.Controls.Add(this.AssemblyCodeButton);
@@ -1191,12 +1191,12 @@ namespace MProbe
             this.UnsavedMatrixButton.UseVisualStyleBackColor = true;
             this.UnsavedMatrixButton.Click += new System.EventHandler(this.UnsavedMatrixButton_Click);
             // 
-            // button1
+            // ChildrenButton
             // 
-            resources.ApplyResources(this.button1, "button1");
-            this.button1.Name = "button1";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            resources.ApplyResources(this.ChildrenButton, "ChildrenButton");
+            this.ChildrenButton.Name = "ChildrenButton";
+            this.ChildrenButton.UseVisualStyleBackColor = true;
+            this.ChildrenButton.Click += new System.EventHandler(this.ChildrenButton_Click);
             // 
             // AssignKeynotes
             // 
@@ -1422,7 +1422,7 @@ namespace MProbe
         private System.Windows.Forms.TabPage tabAnalysis;
         private System.Windows.Forms.Button MaterialsList;
         private System.Windows.Forms.Button UnsavedMatrixButton;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button ChildrenButton;
         private System.Windows.Forms.Button AssignKeynotes;
         private System.Windows.Forms.DataGridView AnalysisDataGrid;
         private System.Windows.Forms.Button AssemblyCodeButton;

@@ -365,7 +365,7 @@ namespace MProbe
 			}
 		}
 
-		private void button1_Click(object sender, EventArgs e)
+		private void ChildrenButton_Click(object sender, EventArgs e)
 		{
 			int MAXELEMENTS = 4;
 			AnalysisDataGrid.Rows.Clear();

@@ -551,7 +551,7 @@ namespace Tests
             Assert.Equal(3, grid.Rows.Cast<DataGridViewRow>().Count(r => (string)r.Cells[0].Value == "Walls" && (string)r.Cells[4].Value == "False"));
             // keynotes are assigned only to the rows of the assembly codes, not to the rows of
             // another analysis, some of whose cells are empty
-            call(w, "button1_Click", null, EventArgs.Empty);
+            call(w, "ChildrenButton_Click", null, EventArgs.Empty);
             List<object> children = grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value).ToList();
             call(w, "AssignKeynotes_Click", null, EventArgs.Empty);
             Assert.Equal(children, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value));
