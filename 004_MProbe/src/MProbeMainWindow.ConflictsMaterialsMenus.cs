@@ -568,7 +568,7 @@ namespace MProbe
                 {
                     if (g.findMatrix(s[2]).isTable)
                     {
-                        exportSomethingEditor(sender, e, true);
+                        exportMatrixWithEditor(sender, e, true);
                     }
                     else if (g.findMatrix(s[2]).isNotes)
                     {
@@ -576,7 +576,7 @@ namespace MProbe
                     }
                     else
                     {
-                        exportSomethingEditor(sender, e, false);
+                        exportMatrixWithEditor(sender, e, false);
                     }
                 }
             }

@@ -581,10 +581,10 @@ namespace MProbe
 
         private void exportTableToParagraphsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            exportSomethingEditor(sender, e, false);
+            exportMatrixWithEditor(sender, e, false);
         }
 
-        private void exportSomethingEditor(object sender, EventArgs e, bool isTable)
+        private void exportMatrixWithEditor(object sender, EventArgs e, bool isTable)
         {
             bool inserting = false; // get the TableEditor to return a flag for if we need to insert the table here
             string[] sp = GroupTreeView.SelectedNode.FullPath.Split('\\');
@@ -740,7 +740,7 @@ namespace MProbe
 
         private void exportTableToTableToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            exportSomethingEditor(sender, e, true);
+            exportMatrixWithEditor(sender, e, true);
         }
 
         private void tableSaveButton_Click(object sender, EventArgs e)
