@@ -200,7 +200,7 @@ namespace MProbe
             // edited.
             if (col <= 0 || toprow < 0)
                 return;
-            property theProperty = (property)SelectionDataGrid.Rows[toprow].Cells[col].Tag, addedProperty = null;
+            property theProperty = (property)SelectionDataGrid.Rows[toprow].Cells[col].Tag, property2 = null;
             int col1 = 0, col2 = 0;
             TypeElement te = (TypeElement)SelectionDataGrid.Rows[toprow].Tag;
             string propertyname = SelectionDataGrid.Columns[col].HeaderText;
@@ -277,7 +277,7 @@ namespace MProbe
                 col1 = findSelectionColumn(propertyname);
                 col2 = findSelectionColumn(property2name);
                 theProperty = (property)SelectionDataGrid.Rows[toprow].Cells[col1].Tag;
-                addedProperty = (property)SelectionDataGrid.Rows[toprow].Cells[col2].Tag;
+                property2 = (property)SelectionDataGrid.Rows[toprow].Cells[col2].Tag;
                 thePropertyEditor.setTreeByIndex(CreatorModified(fileUniformatMap), 0, 4, 5, theProperty.getValue());
                 if ((edres = thePropertyEditor.ShowDialog()) == DialogResult.OK)
                 {
@@ -293,7 +293,7 @@ namespace MProbe
                 col1 = findSelectionColumn(propertyname);
                 col2 = findSelectionColumn(property2name);
                 theProperty = (property)SelectionDataGrid.Rows[toprow].Cells[col1].Tag;
-                addedProperty = (property)SelectionDataGrid.Rows[toprow].Cells[col2].Tag;
+                property2 = (property)SelectionDataGrid.Rows[toprow].Cells[col2].Tag;
                 thePropertyEditor.setTreeByIndex(CreatorModified(fileOmniClassTaxonomy), 0, 1, 2, theProperty.getValue());
                 if ((edres = thePropertyEditor.ShowDialog()) == DialogResult.OK)
                 {
@@ -308,7 +308,7 @@ namespace MProbe
                 col1 = findSelectionColumn(propertyname);
                 col2 = findSelectionColumn(property2name);
                 theProperty = (property)SelectionDataGrid.Rows[toprow].Cells[col1].Tag;
-                addedProperty = (property)SelectionDataGrid.Rows[toprow].Cells[col2].Tag;
+                property2 = (property)SelectionDataGrid.Rows[toprow].Cells[col2].Tag;
                 if (theBuilding.optionMasterFormat == true)
                     thePropertyEditor.setTreeByParent(CreatorModified(fileMasterFormat), 0, 1, 2, theProperty.getValue());
                 else
@@ -354,7 +354,7 @@ namespace MProbe
             {
                 UpdateSelectionValue(te, theProperty, propertyname, propertyanswer, toprow, col1);
                 if (col2 > 0)
-                    UpdateSelectionValue(te, addedProperty, property2name, property2answer, toprow, col2);
+                    UpdateSelectionValue(te, property2, property2name, property2answer, toprow, col2);
                 if (otherrows != null)
                 {
                     foreach (int rownum in otherrows)
@@ -547,10 +547,10 @@ namespace MProbe
                 {
                     using (StreamReader sr = new StreamReader(CreatorModified(fileUniformatMap)))
                     {
-                        string uniFormatCode;
-                        while ((uniFormatCode = sr.ReadLine()) != null)
+                        string line;
+                        while ((line = sr.ReadLine()) != null)
                         {
-                            string[] tokens = uniFormatCode.Split('\t');
+                            string[] tokens = line.Split('\t');
                             // A mapping row needs four columns, since tokens[3] is read.
                             // Dictionary.Add throws on a duplicate code, which aborts loading with
                             // the missing-file message.

@@ -201,10 +201,10 @@ namespace MProbe
 					foreach (TypeElement t in cat.typesList)
 					{
 						String[] row = new String[MAXELEMENTS];
-						String tester = String.Empty;
+						String keynote = String.Empty;
 						if (t.propertylist.ContainsKey(theBuilding.KeyPropertyValue("Keynote")))
 						{
-							tester = t.propertylist[theBuilding.KeyPropertyValue("Keynote")].getValue();
+							keynote = t.propertylist[theBuilding.KeyPropertyValue("Keynote")].getValue();
 						}
 
 						String ac = String.Empty;
@@ -240,7 +240,7 @@ namespace MProbe
 
 						row[0] = cat.getDisplayText("EN");
 						row[1] = t.name;
-						row[2] = tester;
+						row[2] = keynote;
 						row[3] = ac;
 						row[4] = ocn;
 						row[5] = oct;
@@ -314,42 +314,42 @@ namespace MProbe
 				{
 					if (uni.ContainsKey(uniformat))
 					{
-						var uniTest = uni[uniformat].Split('\t');
-						if (uniTest[0].Length > 0)
+						var tokens = uni[uniformat].Split('\t');
+						if (tokens[0].Length > 0)
 						{
-							if (uniTest[0].IndexOf(",") > 0)
+							if (tokens[0].IndexOf(",") > 0)
 							{
-								var key = uniTest[0].Trim('"').Split(',');
-								var test = uniTest[1].Trim('"').Split(',');
-								var mattest = material.Trim('~').ToLower().Split(' ');
+								var keyCodes = tokens[0].Trim('"').Split(',');
+								var keyMaterialTypes = tokens[1].Trim('"').Split(',');
+								var materialList = material.Trim('~').ToLower().Split(' ');
 								String newValue = "";
-								for (var i = 0; i < test.Length; i++)
+								for (var i = 0; i < keyMaterialTypes.Length; i++)
 								{
-									if (mattest.Contains(test[i]))
+									if (materialList.Contains(keyMaterialTypes[i]))
 									{
-										newValue = newValue + (newValue.Length > 0 ? "," : "") + key[i];
+										newValue = newValue + (newValue.Length > 0 ? "," : "") + keyCodes[i];
 									}
-									else if (mater.ContainsKey(test[i]))
+									else if (mater.ContainsKey(keyMaterialTypes[i]))
 									{
-										foreach (var agg in mater[test[i]].Split(','))
+										foreach (var agg in mater[keyMaterialTypes[i]].Split(','))
 										{
-											if (mattest.Contains(agg))
+											if (materialList.Contains(agg))
 											{
-												newValue = newValue + (newValue.Length > 0 ? "," : "") + key[i];
+												newValue = newValue + (newValue.Length > 0 ? "," : "") + keyCodes[i];
 												break;
 											}
 										}
 									}
 									else
 									{
-										newValue = newValue + (newValue.Length > 0 ? "," : "") + key[i];
+										newValue = newValue + (newValue.Length > 0 ? "," : "") + keyCodes[i];
 									}
 								}
-								ll.Cells[2].Value = newValue.Length > 0 ? newValue : uniTest[0];
+								ll.Cells[2].Value = newValue.Length > 0 ? newValue : tokens[0];
 							}
 							else
 							{
-								ll.Cells[2].Value = uniTest[0];
+								ll.Cells[2].Value = tokens[0];
 							}
 						}
 						else
