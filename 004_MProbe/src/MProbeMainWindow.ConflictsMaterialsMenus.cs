@@ -595,7 +595,7 @@ namespace MProbe
 
         private void GroupTreeView_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
         {
-            GroupTreeMenuEdit_Click(sender, (EventArgs)e);
+            GroupTreeMenuEdit_Click(sender, e);
         }
 
         private void helpToolStripMenuItem_DropDownOpening(object sender, EventArgs e)

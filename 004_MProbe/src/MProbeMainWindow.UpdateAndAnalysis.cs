@@ -52,7 +52,7 @@ namespace MProbe
 
 		public void UpdateModel(string filename)
 		{
-			using (var wc = new BRIVIRENWaitCursor())
+			using (new BRIVIRENWaitCursor())
 			{
 				using (ZipFile zip1 = ZipFile.Read(theFileName))
 				{

@@ -690,11 +690,11 @@ namespace MProbe
                         uint CF_RTF = WrapperCallback.RegisterClipboardFormat("Rich Text Format");
                         uint CF_TEXT = 1; // predefined 'text' CF
 
-                        IntPtr text = Marshal.StringToHGlobalAnsi(nmsText.ToString());
-                        IntPtr rtf = Marshal.StringToHGlobalAnsi(rtfText.ToString());
+                        IntPtr text = Marshal.StringToHGlobalAnsi(nmsText);
+                        IntPtr rtf = Marshal.StringToHGlobalAnsi(rtfText);
                         // Plain CF_TEXT needs CRLF line endings, while the other formats keep the
                         // text as produced.
-                        IntPtr plain = Marshal.StringToHGlobalAnsi(plainText.ToString().Replace("\n", "\r\n"));
+                        IntPtr plain = Marshal.StringToHGlobalAnsi(plainText.Replace("\n", "\r\n"));
 
                         WrapperCallback.OpenClipboard(IntPtr.Zero);
                         WrapperCallback.EmptyClipboard();
@@ -730,8 +730,7 @@ namespace MProbe
         {
             if (isTable)
             {
-                string outtext = intext.Replace('\t', '\u0006');
-                return outtext;
+                return intext.Replace('\t', '\u0006');
             }
 
             string outText = intext.Replace(".1\t", ".1\u0008");
