@@ -305,8 +305,8 @@ namespace MProbe
                 {
                     Group g = theBuilding.groupList[s[1]];
 
-                    List<TypeElement> list1 = new List<TypeElement>();
-                    foreach (TypeElement t in g.getTypeElementList()) list1.Add(t);
+                    List<TypeElement> elements = new List<TypeElement>();
+                    foreach (TypeElement t in g.getTypeElementList()) elements.Add(t);
 
                     if (s.Length > 2)
                     {
@@ -319,8 +319,8 @@ namespace MProbe
                             for (int i = m.guids.Count - 1; i >= 0; --i)
                             {
                                 TypeElement t = g.getTypeElement(m.guids[i]);
-                                if (list1.Contains(t)) list1.Remove(t);
-                                list1.Insert(0, t);
+                                if (elements.Contains(t)) elements.Remove(t);
+                                elements.Insert(0, t);
                             }
                         }
                     }
@@ -328,12 +328,12 @@ namespace MProbe
 
                     List <TypeElement> firstOrderParents = new List<TypeElement>();
                     List <Category> packageCategories = new List<Category>();
-                    foreach (TypeElement t in list1)
+                    foreach (TypeElement t in elements)
                     {
                         // An element whose first parent is also in the list counts as part of a
                         // package. Its properties are shown under its category's own list group,
                         // and it never gets a row.
-                        if (t.hasParent() && list1.Contains(t.getParents()[0])) // already in list so package
+                        if (t.hasParent() && elements.Contains(t.getParents()[0])) // already in list so package
                         {
                             if (!packageCategories.Contains(t.getCategory())) packageCategories.Add(t.getCategory());
                         }
@@ -355,7 +355,7 @@ namespace MProbe
                         lvg = new ListViewGroup(c.getDisplayText(Building.language));
                         lvg.Tag = c;
                         MatrixPropertiesCheckedListBox.Groups.Add(lvg);
-                        foreach (TypeElement t in list1)
+                        foreach (TypeElement t in elements)
                         {
                             if (!firstOrderParents.Contains(t) && c == t.getCategory())
                             {
@@ -365,7 +365,7 @@ namespace MProbe
                         }
                     }
 
-                    list1 = firstOrderParents;
+                    elements = firstOrderParents;
 
                     // Column 0 holds the type name and column 1 the guid. Property j sits in
                     // column j + 2, and every other index in this method and in ItemCheck depends
@@ -382,9 +382,9 @@ namespace MProbe
                         }
                     }
 
-                    for (int i = 0; i < list1.Count; i++)
+                    for (int i = 0; i < elements.Count; i++)
                     {
-                        TypeElement t = list1[i];
+                        TypeElement t = elements[i];
                         if (t != null)
                         {
                             string[] sarr = new string[MatrixPropertiesCheckedListBox.Items.Count + 2];
@@ -598,9 +598,9 @@ namespace MProbe
                     m = new Matrix(sp[1] + ' ' + (isTable ? BRIVIRENLogger.getString("mainwindow_tablename") : BRIVIRENLogger.getString("mainwindow_paraname")) + ' ' + theBuilding.nextMatrixID++.ToString(), theBuilding.nextMatrixID);
                 // go through the set of columns and add them to the matrix
                 // now build regenerate the matrix column and guid data for the new regen of the matrix
-                DataGridViewColumnCollection dgvr = MatrixDataGridView.Columns;
+                DataGridViewColumnCollection columns = MatrixDataGridView.Columns;
                 // get the first column in display mode
-                DataGridViewColumn dgvc = firstVisibleColumn(dgvr);
+                DataGridViewColumn dgvc = firstVisibleColumn(columns);
                 m.columns.Clear();
                 m.guids.Clear();
                 string display_Type = BRIVIRENLogger.getString("display_Type");
@@ -611,15 +611,15 @@ namespace MProbe
                     // not depend on the UI language.
                     if (col == display_Type) col = "~Type";
                     m.columns.Add(col);
-                    dgvc = nextVisibleColumn(dgvr, dgvc);
+                    dgvc = nextVisibleColumn(columns, dgvc);
                 }
-                DataGridViewRowCollection dgvrr = MatrixDataGridView.Rows;
-                int rowIndex = dgvrr.GetFirstRow(DataGridViewElementStates.Visible);
+                DataGridViewRowCollection rows = MatrixDataGridView.Rows;
+                int rowIndex = rows.GetFirstRow(DataGridViewElementStates.Visible);
                 while (rowIndex >= 0)
                 {
                     // Column 1 holds each row's guid, whether that column is shown or hidden.
-                    m.guids.Add((string)(dgvrr[rowIndex].Cells[guidCol].Value));
-                    rowIndex = dgvrr.GetNextRow(rowIndex, DataGridViewElementStates.Visible);
+                    m.guids.Add((string)(rows[rowIndex].Cells[guidCol].Value));
+                    rowIndex = rows.GetNextRow(rowIndex, DataGridViewElementStates.Visible);
                 }
 
                 if (isTable)
@@ -768,9 +768,9 @@ namespace MProbe
                 }
                 // go through the set of columns and add them to the matrix
                 // now build regenerate the matrix column and guid data for the new regen of the matrix
-                DataGridViewColumnCollection dgvr = MatrixDataGridView.Columns;
+                DataGridViewColumnCollection columns = MatrixDataGridView.Columns;
                 // get the first column in display mode
-                DataGridViewColumn dgvc = firstVisibleColumn(dgvr);
+                DataGridViewColumn dgvc = firstVisibleColumn(columns);
                 m.columns.Clear();
                 m.guids.Clear();
                 string display_Type = BRIVIRENLogger.getString("display_Type");
@@ -779,14 +779,14 @@ namespace MProbe
                     string col = dgvc.Name;
                     if (col == display_Type) col = "~Type";
                     m.columns.Add(col);
-                    dgvc = nextVisibleColumn(dgvr, dgvc);
+                    dgvc = nextVisibleColumn(columns, dgvc);
                 }
-                DataGridViewRowCollection dgvrr = MatrixDataGridView.Rows;
-                int rowIndex = dgvrr.GetFirstRow(DataGridViewElementStates.Visible);
+                DataGridViewRowCollection rows = MatrixDataGridView.Rows;
+                int rowIndex = rows.GetFirstRow(DataGridViewElementStates.Visible);
                 while (rowIndex >= 0)
                 {
-                    m.guids.Add((string)(dgvrr[rowIndex].Cells[guidCol].Value));
-                    rowIndex = dgvrr.GetNextRow(rowIndex, DataGridViewElementStates.Visible);
+                    m.guids.Add((string)(rows[rowIndex].Cells[guidCol].Value));
+                    rowIndex = rows.GetNextRow(rowIndex, DataGridViewElementStates.Visible);
                 }
 
                 SaveMatrix sm = new SaveMatrix(matrixName, defaultName, g, m, theBuilding);
