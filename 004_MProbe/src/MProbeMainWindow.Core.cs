@@ -625,7 +625,7 @@ namespace MProbe
                     }
                     TreeNode groupNode = catNode.Nodes.Add(p.Key, p.Key);
                     groupNode.Tag = p.Value;
-                    if (p.Value.hasChanges()) groupNode.ForeColor = property.stateColors[1];
+                    if (p.Value.hasChanges()) groupNode.ForeColor = property.stateColors[(int)property.propertyState.changed];
                     foreach (TypeElement t in members)
                     {
                         TreeNode leaf = groupNode.Nodes.Add(t.name);

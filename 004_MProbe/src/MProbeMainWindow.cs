@@ -32,7 +32,7 @@ namespace MProbe
                         TreeNode thisCategoryNode = GroupTreeView.Nodes.Add(c.getDisplayText(Building.language), c.getDisplayText(Building.language));
                         thisCategoryNode.ImageIndex = 0;
                         thisCategoryNode.SelectedImageIndex = thisCategoryNode.ImageIndex;
-                        if (c.hasChanges()) thisCategoryNode.ForeColor = property.stateColors[1];
+                        if (c.hasChanges()) thisCategoryNode.ForeColor = property.stateColors[(int)property.propertyState.changed];
                         foreach (KeyValuePair<string, Group> p in theBuilding.groupList)
                         {
                             Group g = p.Value;
@@ -52,7 +52,7 @@ namespace MProbe
                                     thisCategoryNode.ImageIndex = imageoffset;
                                     thisCategoryNode.SelectedImageIndex = thisCategoryNode.ImageIndex;
                                 }
-                                if (g.hasChanges()) thisGroupNode.ForeColor = property.stateColors[1];
+                                if (g.hasChanges()) thisGroupNode.ForeColor = property.stateColors[(int)property.propertyState.changed];
                                 // The sort is in place, so the group's stored matrix order changes
                                 // each time the tree is rebuilt.
                                 g.matrixList.Sort();
@@ -169,7 +169,7 @@ namespace MProbe
                             tn1.ImageIndex = 1;
                             tn1.SelectedImageIndex = tn1.ImageIndex;
                             tn1.Tag = mgp.theGroup;
-                            if (mgp.theGroup.hasChanges()) tn1.ForeColor = property.stateColors[1];
+                            if (mgp.theGroup.hasChanges()) tn1.ForeColor = property.stateColors[(int)property.propertyState.changed];
 
                             currentLeaf = mgp.theGroup;
                             last = false;
@@ -183,7 +183,7 @@ namespace MProbe
                             tn2.Tag = mgp.theMatrix;
                             tn2.SelectedImageIndex = tn2.ImageIndex;
                             tn2.ToolTipText = BRIVIRENLogger.getString("mainwindow_tooltip_element", mgp.theGroup.associateWithCategory);
-                            if (mgp.theMatrix.hasChanges(mgp.theGroup)) tn2.ForeColor = property.stateColors[1];
+                            if (mgp.theMatrix.hasChanges(mgp.theGroup)) tn2.ForeColor = property.stateColors[(int)property.propertyState.changed];
                             last = true;
                         }
                     }
