@@ -232,7 +232,7 @@ namespace NMSContents
             // 
             resources.ApplyResources(this.searchTextBox, "searchTextBox");
             this.searchTextBox.Name = "searchTextBox";
-            this.searchTextBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.searchListBox_KeyDown);
+            this.searchTextBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.searchTextBox_KeyDown);
             // 
             // NRCPanel
             // 

@@ -973,7 +973,7 @@ namespace NMSContents
             }
         }
 
-        private void searchListBox_KeyDown(object sender, KeyEventArgs e)
+        private void searchTextBox_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return)
             {

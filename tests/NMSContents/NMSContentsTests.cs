@@ -329,10 +329,10 @@ namespace Tests.NMSContents
                 TextBox box = Get<TextBox>(form, "searchTextBox");
                 DataGridView hits = Grid(form, "searchDataGridView");
                 box.Text = "EXPOSURE classes";
-                Call(form, "searchListBox_KeyDown", null, new KeyEventArgs(Keys.Return));
+                Call(form, "searchTextBox_KeyDown", null, new KeyEventArgs(Keys.Return));
                 Assert.Equal(new[] { "03 30 00" }, Texts(hits, 0));
                 box.Text = "gypsum";
-                Call(form, "searchListBox_KeyDown", null, new KeyEventArgs(Keys.Return));
+                Call(form, "searchTextBox_KeyDown", null, new KeyEventArgs(Keys.Return));
                 Assert.Equal(new[] { "03 54 13", "09 21 16" }, Texts(hits, 0));
                 Assert.Empty(hits.SelectedRows);
                 Assert.True(Shows(form, "homePanel"));
