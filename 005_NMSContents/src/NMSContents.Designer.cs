@@ -289,7 +289,7 @@ namespace NMSContents
             this.divDataGridView.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.CellSelect;
             this.divDataGridView.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.divDataGridView_CellClick);
             this.divDataGridView.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.divDataGridView_CellDoubleClick);
-            this.divDataGridView.SelectionChanged += new System.EventHandler(this.divDataGridView_SelectedIndexChanged);
+            this.divDataGridView.SelectionChanged += new System.EventHandler(this.divDataGridView_SelectionChanged);
             // 
             // sectionCol
             // 

@@ -879,7 +879,7 @@ namespace NMSContents
             }
         }
 
-        private void divDataGridView_SelectedIndexChanged(object sender, EventArgs e)
+        private void divDataGridView_SelectionChanged(object sender, EventArgs e)
         {
 
         }
