@@ -13,8 +13,8 @@ namespace NMSContents
     class Section
     {
         public string section = "";
-        public long divisions;
-        public long packages;
+        public long divisionKey;
+        public long packageKey;
         public string sectAction;
         public string revision;
         public string ETitle;
@@ -32,15 +32,15 @@ namespace NMSContents
             string d = r["Division"] as string;
             // Binary digit strings become masks, e.g. "0110" gives 6; the Package column may be
             // null and then counts as no packages.
-            divisions = Convert.ToInt64(d, 2);
+            divisionKey = Convert.ToInt64(d, 2);
             string p = (r["Package"] as string) ?? "";
             if (p.Trim().Length > 0)
             {
-                packages = Convert.ToInt64(p, 2);
+                packageKey = Convert.ToInt64(p, 2);
             }
             else
             {
-                packages = 0;
+                packageKey = 0;
             }
             revision = r["Revision"].ToString();
             ETitle = r["ETitle"] as string;
@@ -89,19 +89,19 @@ namespace NMSContents
             {
                 if (id == "Division 00")
                 {
-                    return (((key & divisions) != 0) & section.Substring(0, 2).Equals("00"));
+                    return (((key & divisionKey) != 0) & section.Substring(0, 2).Equals("00"));
                 }
                 if (id == "Division 01")
                 {
-                    return (((key & divisions) != 0) & section.Substring(0, 2).Equals("01"));
+                    return (((key & divisionKey) != 0) & section.Substring(0, 2).Equals("01"));
                 }
-                return ((key & divisions) != 0);
+                return ((key & divisionKey) != 0);
             }
-            return ((key & divisions) != 0);
+            return ((key & divisionKey) != 0);
         }
         public bool isInPackage(long key)
         {
-            return ((key & packages) != 0);
+            return ((key & packageKey) != 0);
         }
 
         /// <summary>
