@@ -146,7 +146,7 @@ namespace NMSContents
             for (int i = 0; i < revisionsList.Count; i++)
             {
                 // A match at position 0 does not count; the year is expected after a leading word
-                // of the title, the same word isWordSectionAvailable reads. If no title matches,
+                // of the title, the same word findWordSectionFile reads. If no title matches,
                 // the selection stays at -1 and no edition is loaded.
                 if (revisionsList[i].Etitle.IndexOf(currentRegistryVersion) > 0)
                 {
@@ -731,7 +731,7 @@ namespace NMSContents
             sectionLabel.Text = s.formattedSection + " - " + s.Title;
             sectionDataGridView.Rows.Clear();
 
-            string wFile = isWordSectionAvailable(s);
+            string wFile = findWordSectionFile(s);
             if (wFile.Length == 0)
             {
                 OpenSectionButton.Enabled = false;
@@ -1195,7 +1195,7 @@ namespace NMSContents
 
                 else if (o is Section)
                 {
-                    string wFile = isWordSectionAvailable(o as Section);
+                    string wFile = findWordSectionFile(o as Section);
                     if (wFile.Length > 0)
                     {
                         doSectionOpen(wFile);
@@ -1235,7 +1235,7 @@ namespace NMSContents
             }
         }
 
-        string isWordSectionAvailable(Section sect)
+        string findWordSectionFile(Section sect)
         {
 
             // The word installation folders look like : project = theUpdate.theRevision.BRIVIRENNum = "614";
@@ -1318,7 +1318,7 @@ namespace NMSContents
 
         private void OpenSectionButton_Click(object sender, EventArgs e)
         {
-            // Tag holds the path found by isWordSectionAvailable when the section page was shown.
+            // Tag holds the path found by findWordSectionFile when the section page was shown.
             // It is null if never set, which doSectionOpen ignores.
             doSectionOpen(this.OpenSectionButton.Tag as string);
         }
