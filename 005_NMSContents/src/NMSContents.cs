@@ -1080,12 +1080,12 @@ namespace NMSContents
              // first call, even if its year is lower. The result is "0" when neither product has
              // an installed year.
              int yearProf = getLatestInstalledNMSVersion("NMS-Edit Professional");
-             int yearMPM = getLatestInstalledNMSVersion("SpecEdit");
+             int yearSpecEdit = getLatestInstalledNMSVersion("SpecEdit");
 
              int outVal = 0;
-            if(yearMPM > yearProf)
+            if(yearSpecEdit > yearProf)
             {
-                outVal = yearMPM;
+                outVal = yearSpecEdit;
             }
             else
             {
