@@ -438,13 +438,13 @@ namespace NMSContents
             else if (o is Division)
             {
                 name = (o as Division).name + " - " + (o as Division).Title + revCount((o as Division).updated);
-                tag = o as Division;
+                tag = o;
                 rowColor = (o as Division).updated > 0 ? Color.Blue : Color.Black;
             }
             else if (o is Package)
             {
                 name = (o as Package).Title + revCount((o as Package).updated);
-                tag = o as Package;
+                tag = o;
                 rowColor = (o as Package).updated > 0 ? Color.Blue : Color.Black;
             }
             else
@@ -590,20 +590,20 @@ namespace NMSContents
                 section = (o as Division).name;
                 name = (o as Division).Title;
                 updated = (((o as Division).updated > 0) ? (english ? "updated" : "à jour")  : "");
-                tag = o as Division;
+                tag = o;
             }
             else if (o is Package)
             {
                 name = (o as Package).Title;
                 updated = (((o as Package).updated > 0) ? (english ? "updated" : "à jour")  : "");
-                tag = o as Package;
+                tag = o;
             }
             else if (o is Section)
             {
                 name = (o as Section).Title;
                 section = (o as Section).formattedSection;
                 updated = (((o as Section).updated) ? (english ? "updated" : "à jour")  : "");
-                tag = o as Section;
+                tag = o;
             }
             else
                 updated = "Unknown";
@@ -992,9 +992,6 @@ namespace NMSContents
                 SearchList sl = new SearchList(what);
                 foreach (KeyValuePair<string, Section> ss in theUpdate.sections)
                 {
-                    string stitle = ss.Value.Title;
-                    string sNotes = ss.Value.Notes;
-
                     if ((ss.Value.Title.ToUpper().IndexOf(sfU) >= 0) || (ss.Value.Notes.ToUpper().IndexOf(sfU) >= 0))
                     {
                         sl.sections.Add(ss.Value);
