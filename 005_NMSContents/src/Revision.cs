@@ -19,7 +19,7 @@ namespace NMSContents
             etitle = r["Etitle"] as string;
             ftitle = r["Ftitle"] as string;
             // Only the exact string "Y" sets hasData; null or any other value gives false.
-            hasData = ((r["hasData"] as string) == "Y")?true:false;
+            hasData = (r["hasData"] as string) == "Y";
         }
 
         public string BRIVIRENNum
