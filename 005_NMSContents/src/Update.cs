@@ -20,8 +20,8 @@ namespace NMSContents
         /// <summary>
         /// Short joining words and roman numerals left out of the title indexes.
         /// </summary>
-        string[] eBadWords = { "ALL", "AND", "II", "III", "IN", "OF", "OR", "ON", "TO", "UP" };
-        string[] fBadWords = { "EN", "ET", "DES", "DE", "DU", "SUR", "OU", "JUSQU", "II", "III" };
+        string[] eStopWords = { "ALL", "AND", "II", "III", "IN", "OF", "OR", "ON", "TO", "UP" };
+        string[] fStopWords = { "EN", "ET", "DES", "DE", "DU", "SUR", "OU", "JUSQU", "II", "III" };
         public Update(Revision r)
         {
             theRevision = r;
@@ -123,7 +123,7 @@ namespace NMSContents
                 string upperEW = ew.ToUpper();
                 // Single letters and stop words are dropped; each qualifying word maps to every
                 // section whose title holds it, repeats included.
-                if ((upperEW.Length > 1) && (!eBadWords.Contains(upperEW)))
+                if ((upperEW.Length > 1) && (!eStopWords.Contains(upperEW)))
                 {
                     if (eIndexWords.ContainsKey(upperEW))
                     {
@@ -142,7 +142,7 @@ namespace NMSContents
                 string upperFW = fw.ToUpper();
                 // Length is checked on the original word, which has the same length as its upper
                 // case form for these ASCII letters.
-                if ((fw.Length > 1) && (!fBadWords.Contains(upperFW)))
+                if ((fw.Length > 1) && (!fStopWords.Contains(upperFW)))
                 {
                     if (fIndexWords.ContainsKey(upperFW))
                     {
