@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The model probe's jobs that go through its dialogs, run from the main window on the sample
+    /// What the model probe does through its dialogs, run from the main window on the sample
     /// model (004_MProbe/samples) under Xvfb. The test plays the host: it answers the section
     /// list and records what is sent to the document. Needs MONO_IOMAP=all.
     /// </summary>
@@ -568,7 +568,7 @@ namespace Tests
             Assert.True(File.Exists(BRIVIRENLogger.logFileName));
         }
 
-        // rules the jobs rest on
+        // the rules beneath it
 
         [Fact]
         public void ViewerSkipsOnlyTheTabDefinitionLine()

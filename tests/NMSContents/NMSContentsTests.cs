@@ -102,7 +102,7 @@ namespace Tests.NMSContents
             return dir;
         }
 
-        // ---- jobs ----
+        // ---- what the browser does ----
 
         [Fact]
         public void StartShowsCopyrightThenHomePageOfNewestEditionWithData()
@@ -429,7 +429,7 @@ namespace Tests.NMSContents
             }
         }
 
-        // ---- rules ----
+        // ---- the rules beneath it ----
 
         [Fact]
         public void OptionsDialogCancelKeepsChoicesAndOkNeedsAnExistingFolderToCopy()
